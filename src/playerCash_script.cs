@@ -1,0 +1,41 @@
+using UnityEngine;
+using UnityEngine.UI;
+using CodeStage.AntiCheat.ObscuredTypes;
+
+public class playerCash_script : MonoBehaviour {
+
+	public static int Totalcash;
+	public static int ThisGameCash;
+	public Text cash_t;
+	// Use this for initialization
+	void Awake()
+	{
+		ThisGameCash = 0;
+	}
+	void Start () 
+	{
+		string temp = TripleDESEncryptor.Encrypt ("Cash", true);
+				
+		if (ObscuredPrefs.GetString (temp) == null || ObscuredPrefs.GetString (temp) == string.Empty)
+		{
+			Totalcash = 100;
+		}
+		else 
+		{
+			string s = TripleDESEncryptor.Decrypt( ObscuredPrefs.GetString(temp), true );
+			Totalcash = int.Parse(s);	
+		}
+
+		ThisGameCash = Totalcash;
+	}
+	
+	// Update is called once per frame
+	void Update () 
+	{
+		cash_t.text = "" + Totalcash;
+	}
+
+	void onDisable()
+	{
+	}
+}
