@@ -7,7 +7,6 @@
  */
 using UnityEngine;
 using System.Collections;
-using UnityStandardAssets.Vehicles.Car;
 using System.Collections.Generic;
 
 public class AIMovement : MonoBehaviour
@@ -230,11 +229,10 @@ public class AIMovement : MonoBehaviour
             AIspeed = Mathf.Lerp(AIspeed, 14, 0.75f);
             hitbool = false;
         }
-        else if (hit.collider.gameObject.transform.root.GetComponent<AIMovement>().AIspeed <= 15f)
+        else if (hit.collider.gameObject.transform.parent.parent.GetComponent<AIMovement>().AIspeed <= 15f)
         {
-            // A leader at 15 or slower is raised to 16 so the queue keeps moving. This branch uses
-            // root, which matches the first check only when the grandparent is the root.
-            hit.collider.gameObject.transform.root.GetComponent<AIMovement>().AIspeed = 16;
+            // A leader at 15 or slower is raised to 16 so the queue keeps moving.
+            hit.collider.gameObject.transform.parent.parent.GetComponent<AIMovement>().AIspeed = 16;
             AIspeed = Mathf.Lerp(AIspeed, 14, 0.75f);
             hitbool = false;
         }

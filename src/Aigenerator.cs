@@ -87,7 +87,7 @@ public class Aigenerator : MonoBehaviour {
 
 	int x,y;
 
-	private sideways_lerp sl;
+	private lerp_sidewards sl;
 
 	public float veh_time;
 	public float waittime;

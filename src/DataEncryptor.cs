@@ -46,7 +46,7 @@ public class DataEncryptor : MonoBehaviour
         }
 
         Rijndael rijndael = Rijndael.Create();
-        rijndael.Padding = PaddingMode.ISO10126;
+        rijndael.Padding = PaddingMode.PKCS7;
         rijndael.IV = Encoding.ASCII.GetBytes(k1_1);
         rijndael.Key = Encoding.ASCII.GetBytes(k2_1);
 
@@ -77,7 +77,7 @@ public class DataEncryptor : MonoBehaviour
         }
 
         Rijndael rijndael = Rijndael.Create();
-        rijndael.Padding = PaddingMode.ISO10126;
+        rijndael.Padding = PaddingMode.PKCS7;
         rijndael.IV = Encoding.ASCII.GetBytes(k1_1);
         rijndael.Key = Encoding.ASCII.GetBytes(k2_1);
 

@@ -89,7 +89,7 @@ public class environmentloop : MonoBehaviour {
         else if(other.collider.gameObject.transform.parent.parent.tag=="AI")
         {
             other.collider.gameObject.transform.parent.parent.gameObject.SetActive(false);
-            sideways_lerp.lerp = false;
+            lerp_sidewards.sideways = false;
             VehicleOvertook++;
             vehicles++;
             ObscuredPrefs.SetFloat("CountVehicle", vehicles);

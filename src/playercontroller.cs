@@ -700,6 +700,7 @@ public class playercontroller : MonoBehaviour
         {
             horn_bool = true;
         }
+        sound_manger.Horn();
     }
 
     void LateUpdate()
@@ -875,6 +876,7 @@ public class playercontroller : MonoBehaviour
     //--------------------------Speed Controller Stuff ----------------------------------
     public void acceleration()
     {
+        menu_input.isSessionStart = true;
         speedtime += Time.deltaTime / 2f;
         if (speedtime > s_timeLimit)
         {

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class shop_script : MonoBehaviour {
+	public static int active_bus;
+}

@@ -1,0 +1,54 @@
+// Stand-in for the small JSON plug-in behind MiniJSON.Json.Deserialize: the parsing is done by
+// System.Text.Json and the result turned into List<object> / Dictionary<string, object> / string /
+// long / double / bool / null, the shapes the game's scripts expect.
+using System.Collections.Generic;
+using System.Text.Json;
+
+namespace MiniJSON
+{
+    public static class Json
+    {
+        /// <summary>The parsed value, or null when the text is null or not JSON.</summary>
+        public static object Deserialize(string json)
+        {
+            if (json == null)
+                return null;
+            try
+            {
+                using JsonDocument doc = JsonDocument.Parse(json);
+                return Convert(doc.RootElement);
+            }
+            catch (JsonException)
+            {
+                return null;
+            }
+        }
+
+        static object Convert(JsonElement e)
+        {
+            switch (e.ValueKind)
+            {
+                case JsonValueKind.Object:
+                    var dict = new Dictionary<string, object>();
+                    foreach (JsonProperty p in e.EnumerateObject())
+                        dict[p.Name] = Convert(p.Value);
+                    return dict;
+                case JsonValueKind.Array:
+                    var list = new List<object>();
+                    foreach (JsonElement item in e.EnumerateArray())
+                        list.Add(Convert(item));
+                    return list;
+                case JsonValueKind.String:
+                    return e.GetString();
+                case JsonValueKind.Number:
+                    return e.TryGetInt64(out long l) ? (object)l : e.GetDouble();
+                case JsonValueKind.True:
+                    return true;
+                case JsonValueKind.False:
+                    return false;
+                default:
+                    return null;
+            }
+        }
+    }
+}
