@@ -15,4 +15,5 @@ public class BootTests : GameTest
 		Assert.Same(sound, GameObject.FindGameObjectWithTag("soundManager"));
 		Assert.Single(GameObject.FindGameObjectsWithTag("soundManager"));
 	}
+
 }

@@ -320,6 +320,11 @@ namespace UnityEngine
 			GUI.BeginFrame();
 			Each("OnGUI");
 			Input.EndFrame();
+			EndFrame();
+		}
+
+		internal static void EndFrame()
+		{
 			foreach (Object o in doomed.ToArray()) DestroyNow(o);
 			doomed.Clear();
 			if (pendingLoad != null) Load(pendingLoad);
@@ -386,7 +391,8 @@ namespace UnityEngine
 		public static void Gui(string label) { GUI.pendingClick = label; }
 		public static void Type(string text) { TouchScreenKeyboard.Type(text); }
 
-		// A tap on a control: the named object's handler gets the typed argument in its own type.
+		// A tap on a control: the named object's handler gets the typed argument in its own type;
+		// the frame of the tap ends with it, so a scene it loads is there at once.
 		public static bool Call(string objectName, string method, string arg)
 		{
 			GameObject go = GameObject.Find(objectName);
@@ -399,6 +405,7 @@ namespace UnityEngine
 					if (m.Name != method || m.GetParameters().Length != (arg == null ? 0 : 1)) continue;
 					object[] args = arg == null ? new object[0] : new[] { Convert.ChangeType(arg, m.GetParameters()[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture) };
 					Engine.Call(c, method, args);
+					Engine.EndFrame();
 					return true;
 				}
 			}
