@@ -222,6 +222,7 @@ namespace UnityEngine
 	{
 		internal static string pendingClick;
 		static string clickNow;
+		static TouchScreenKeyboard field;
 		internal static List<string> labels = new List<string>();
 		public static GUISkin skin = new GUISkin();
 
@@ -236,7 +237,13 @@ namespace UnityEngine
 		public static bool Button(Rect position, string text, GUIStyle style) { return Clicked(text); }
 		public static bool Toggle(Rect position, bool value, string text, GUIStyle style) { return Clicked(text) ? !value : value; }
 		public static void Label(Rect position, string text, GUIStyle style) { labels.Add(text); }
-		public static string TextField(Rect position, string text, GUIStyle style) { labels.Add(text); return text; }
+		// As on a phone, tapping the field opens the touch keyboard; what is typed there comes back.
+		public static string TextField(Rect position, string text, GUIStyle style)
+		{
+			if (field != null && field.done) { text = field.text; field = null; }
+			if (Clicked(text)) field = TouchScreenKeyboard.Open(text, TouchScreenKeyboardType.Default);
+			return text;
+		}
 	}
 
 	public enum TouchScreenKeyboardType { Default, NamePhonePad }
