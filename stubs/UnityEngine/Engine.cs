@@ -61,11 +61,12 @@ namespace UnityEngine
 			Log("Exception in " + target.GetType().Name + "." + name + ": " + e.GetType().Name + ": " + e.Message);
 		}
 
+		// As in Unity, a receiver may leave out the message's argument by having no parameter.
 		internal static bool Send(GameObject go, string name, object[] args)
 		{
 			bool found = false;
 			foreach (Component c in go.components.ToArray())
-				if (c is MonoBehaviour && Call(c, name, args)) found = true;
+				if (c is MonoBehaviour && (Call(c, name, args) || (args.Length > 0 && Call(c, name)))) found = true;
 			return found;
 		}
 
