@@ -45,6 +45,7 @@ public static partial class Scenes
 		back.layer = IgnoreRaycast;
 		Box(back, new Vector3(30, 1, 2), true);
 		environmentloop loop = back.AddComponent<environmentloop>();
+		back.AddComponent<lpcollision>();
 
 		GameObject speedLines = Particles("SpeedLines", null);
 		pc.BusSpeedParticle = speedLines;

@@ -108,6 +108,7 @@ public static partial class Scenes
 		sm.SpeedClip = new[] { Clip("speed1"), Clip("speed2") };
 		MenuInput(true);
 		Obj("DetectRoot").AddComponent<DetectRoot>();
+		Obj("Constants").AddComponent<Constants>();
 		Label("logo", null, "company logo");
 	}
 

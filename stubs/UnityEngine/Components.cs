@@ -79,7 +79,6 @@ namespace UnityEngine
 	{
 		public float aspect = 16f / 9f;
 		public Rect rect = new Rect(0, 0, 1, 1);
-		public float fieldOfView = 60;
 
 		public static Camera main
 		{
@@ -91,7 +90,7 @@ namespace UnityEngine
 			}
 		}
 
-		float Focal { get { return Screen.height / 2f / (float)Math.Tan(fieldOfView * Math.PI / 360); } }
+		float Focal { get { return Screen.height / 2f / (float)Math.Tan(Math.PI / 6); } }
 
 		// A camera looking along +z: x and y are spread by the depth.
 		public Vector3 WorldToScreenPoint(Vector3 p)

@@ -42,8 +42,7 @@ namespace UnityEngine
 	{
 		public Vector3 velocity;
 		public Vector3 angularVelocity;
-		public float mass = 1;
-		public void AddTorque(Vector3 torque) { angularVelocity += torque * (Time.fixedDeltaTime / mass); }
+		public void AddTorque(Vector3 torque) { angularVelocity += torque * Time.fixedDeltaTime; }
 	}
 
 	public class Collision
@@ -57,8 +56,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public Vector3 point;
-		public float distance;
 		public Transform transform { get { return collider.attachedRigidbody != null ? collider.attachedRigidbody.transform : collider.transform; } }
 	}
 
@@ -153,7 +150,7 @@ namespace UnityEngine
 				if (!Slab(origin.x, d.x, b.min.x, b.max.x, ref near, ref far) || !Slab(origin.y, d.y, b.min.y, b.max.y, ref near, ref far)
 					|| !Slab(origin.z, d.z, b.min.z, b.max.z, ref near, ref far) || near <= 0) continue;
 				best = near;
-				hitInfo = new RaycastHit { collider = c, distance = near, point = origin + d * near };
+				hitInfo = new RaycastHit { collider = c };
 			}
 			return hitInfo.collider != null;
 		}

@@ -120,13 +120,11 @@ namespace UnityEngine
 		static void Set(string key, string value) { Values[key] = value; Save(); }
 
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }
-		public static void DeleteKey(string key) { Values.Remove(key); Save(); }
 		public static void DeleteAll() { Values.Clear(); Save(); }
 		public static void Save() { File.WriteAllText(Path, JsonSerializer.Serialize(Values)); }
 		// Forgets what was read, so the next use reads the file as a new launch would.
 		public static void Reload() { values = null; }
 
-		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue) { return HasKey(key) ? Values[key] : defaultValue; }
 		public static void SetString(string key, string value) { Set(key, value); }
 		public static int GetInt(string key) { int v; return HasKey(key) && int.TryParse(Values[key], out v) ? v : 0; }

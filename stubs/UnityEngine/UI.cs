@@ -26,7 +26,6 @@ namespace UnityEngine.UI
 	public class Image : Graphic
 	{
 		float fill = 1;
-		public Sprite sprite;
 		public float fillAmount { get { return fill; } set { fill = Mathf.Clamp01(value); } }
 	}
 
