@@ -267,15 +267,18 @@ namespace UnityEngine
 			invokes.Add(new Invocation { owner = owner, method = method, at = Time.time + time, rate = rate });
 		}
 
-		static List<MonoBehaviour> Running()
+		// Every component of type T on an active object, in the order the objects were made.
+		internal static List<T> Active<T>() where T : Component
 		{
-			List<MonoBehaviour> all = new List<MonoBehaviour>();
+			List<T> all = new List<T>();
 			foreach (GameObject go in objects.ToArray())
 				if (go.activeInHierarchy)
 					foreach (Component c in go.components)
-						if (c is MonoBehaviour && ((MonoBehaviour)c).awoken) all.Add((MonoBehaviour)c);
+						if (c is T) all.Add((T)c);
 			return all;
 		}
+
+		static List<MonoBehaviour> Running() { return Active<MonoBehaviour>().FindAll(b => b.awoken); }
 
 		static bool Live(MonoBehaviour b) { return !b.destroyed && b.enabled && b.gameObject.activeInHierarchy; }
 

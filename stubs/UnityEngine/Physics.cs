@@ -71,15 +71,7 @@ namespace UnityEngine
 		const int DefaultRaycastLayers = ~(1 << 2);
 		static readonly HashSet<Tuple<Collider, Collider>> touching = new HashSet<Tuple<Collider, Collider>>();
 
-		static List<Collider> Colliders()
-		{
-			List<Collider> all = new List<Collider>();
-			foreach (GameObject go in Engine.Objects())
-				if (go.activeInHierarchy)
-					foreach (Component c in go.components)
-						if (c is Collider && ((Collider)c).enabled) all.Add((Collider)c);
-			return all;
-		}
+		static List<Collider> Colliders() { return Engine.Active<Collider>().FindAll(c => c.enabled); }
 
 		static bool Overlap(Bounds a, Bounds b)
 		{
