@@ -10,7 +10,9 @@ public static class Program
 	{
 		Scenes.Register();
 		Host.OnLog = Console.WriteLine;
-		Host.Load(args.Length > 0 ? args[0] : "company_logo");
+		// A named scene is loaded after the boot scene, as if reached through the game.
+		Host.Load("company_logo");
+		if (args.Length > 0 && args[0] != "company_logo") Host.Load(args[0]);
 		string line;
 		while (!Host.Quit && (line = Console.ReadLine()) != null)
 			Run(line.Trim());
@@ -28,12 +30,13 @@ public static class Program
 			case "key": Host.Key((KeyCode)Enum.Parse(typeof(KeyCode), word[1], true)); Host.Frames(1); break;
 			case "axis": Host.Axis(word[1], float.Parse(word[2], CultureInfo.InvariantCulture)); break;
 			case "tilt": Host.Tilt(float.Parse(word[1], CultureInfo.InvariantCulture)); break;
-			case "call": Host.Call(word[1], word[2], word.Length > 3 ? word[3] : null); break;
+			case "call": Host.Call(word[1], word[2], word.Length > 3 ? string.Join(" ", word, 3, word.Length - 3) : null); break;
 			case "gui": Host.Gui(rest); Host.Frames(1); break;
 			case "type": Host.Type(rest); break;
+			case "focus": Host.Focus(bool.Parse(word[1])); break;
 			case "screen": foreach (string s in Host.Screen()) Console.WriteLine(s); break;
 			case "quit": Application.Quit(); break;
-			default: Console.WriteLine("commands: frames N | key NAME | axis NAME VALUE | tilt X | call OBJECT METHOD [ARG] | gui LABEL | type TEXT | screen | quit"); break;
+			default: Console.WriteLine("commands: frames N | key NAME | axis NAME VALUE | tilt X | call OBJECT METHOD [ARG] | gui LABEL | type TEXT | focus false|true | screen | quit"); break;
 		}
 	}
 }

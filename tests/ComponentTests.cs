@@ -31,9 +31,8 @@ public class ComponentTests : GameTest
 		Host.Frames(1);
 		Assert.True(Logged("banner ad cached called"));
 		Assert.True(Logged("VservPlugin: showAd zone banner2 type 0 position 8 refresh False timeout 50"));
-		GameObject app = GameObject.Find("AndroidVMAXUnitySampleApp");
-		app.SendMessage("OnApplicationPause", true);
-		app.SendMessage("OnApplicationPause", false);
+		Host.Focus(false);
+		Host.Focus(true);
 		Assert.True(Logged("VservPlugin: pauseRefresh"));
 		Assert.True(Logged("VservPlugin: resumeRefresh"));
 		new RewardVideo("coins").setPrePopupEnabled(true);

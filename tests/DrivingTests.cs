@@ -10,25 +10,6 @@ public class DrivingTests : GameTest
 	static readonly float[] Lanes = { -6, -2, 2, 6 };
 	static GameObject trafficCar;
 
-	static void Fresh()
-	{
-		menu_input.isSessionStart = false;
-		menu_input.gamesounds = true;
-		shop_script.active_bus = 0;
-		carCamera.switchCamera = false;
-		ui.button = false;
-		playercontroller.saveMeCount = 0;
-		playercontroller.fuelEmpty_bool = false;
-		fuelPickUp.PetrolPickBool = false;
-		repair_pickup.repair_pickupBool = false;
-		damagemeter.damagemeter_bool = damagemeter.damgerepair_bool = false;
-		environmentloop.count = 0;
-		environmentloop.once = environmentloop.parent_gameobj = false;
-		environmentloop.prt_obj = null;
-		EnvironmentGenerate.middle = EnvironmentGenerate.lst = false;
-		Aigenerator.timebool = lerp_sidewards.sideways = false;
-	}
-
 	// A new run in the car scene, without traffic unless asked, so that a long drive stays clean.
 	static playercontroller Drive(bool traffic = false)
 	{

@@ -60,6 +60,26 @@ public abstract class GameTest : IDisposable
 		Host.Frames(1);
 	}
 
+	// The scripts' statics as a new run of the game leaves them.
+	protected static void Fresh()
+	{
+		menu_input.isSessionStart = false;
+		menu_input.gamesounds = true;
+		shop_script.active_bus = 0;
+		carCamera.switchCamera = false;
+		ui.button = false;
+		playercontroller.saveMeCount = 0;
+		playercontroller.fuelEmpty_bool = false;
+		fuelPickUp.PetrolPickBool = false;
+		repair_pickup.repair_pickupBool = false;
+		damagemeter.damagemeter_bool = damagemeter.damgerepair_bool = false;
+		environmentloop.count = 0;
+		environmentloop.once = environmentloop.parent_gameobj = false;
+		environmentloop.prt_obj = null;
+		EnvironmentGenerate.middle = EnvironmentGenerate.lst = false;
+		Aigenerator.timebool = lerp_sidewards.sideways = false;
+	}
+
 	protected static T Find<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
 	protected static string Text(string name) { return Find<UnityEngine.UI.Text>(name).text; }
 	protected static bool Logged(string start) { return Host.Log.Any(l => l.StartsWith(start)); }

@@ -144,7 +144,7 @@ public class RunTests : GameTest
 		Assert.Equal(1, Time.timeScale);
 		Assert.Null(GameObject.Find("pause_menu"));
 
-		GameObject.Find("pause").SendMessage("OnApplicationFocus", false);
+		Host.Focus(false);
 		Host.Frames(1);
 		Assert.Equal(0, Time.timeScale);
 		Assert.NotNull(GameObject.Find("pause_menu"));

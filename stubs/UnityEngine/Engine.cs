@@ -395,6 +395,17 @@ namespace UnityEngine
 		public static void Gui(string label) { GUI.pendingClick = label; }
 		public static void Type(string text) { TouchScreenKeyboard.Type(text); }
 
+		// The phone leaving the game (false) or coming back (true), sent to every active object as the player does.
+		public static void Focus(bool focus)
+		{
+			foreach (GameObject go in Engine.Objects().ToArray())
+				if (go.activeInHierarchy)
+				{
+					Engine.Send(go, "OnApplicationFocus", new object[] { focus });
+					Engine.Send(go, "OnApplicationPause", new object[] { !focus });
+				}
+		}
+
 		// A tap on a control: the named object's handler gets the typed argument in its own type;
 		// the frame of the tap ends with it, so a scene it loads is there at once.
 		public static bool Call(string objectName, string method, string arg)
