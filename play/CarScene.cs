@@ -1,6 +1,7 @@
 // The car and night_car scenes: the player bus, the HUD canvas, the game-over ui, pause menu,
 // cameras, road pieces, traffic, fuel and repair boxes. Lanes are at x -6, -2, 2 and 6; road
-// pieces are 50 long; colliders are boxes: the bus 2.5 x 3 x 10, a traffic car 2 x 2 x 5.
+// pieces are 50 long, walled at x -14 and 14; colliders are boxes: the bus 2.5 x 3 x 10, a traffic
+// car 2 x 2 x 5.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -39,13 +40,19 @@ public static partial class Scenes
 		pc.partical_effect = Obj("partical_effect", player);
 		GameObject smoke = Obj("smoke", pc.partical_effect);
 		Obj("smoke_light", smoke);
-		Obj("fire", smoke).AddComponent<ParticleDestroy>();
+		GameObject fire = Obj("fire", smoke);
+		fire.AddComponent<ParticleDestroy>();
+		fire.SetActive(false);
 		// Behind the bus and low: meets road triggers and traffic, not the boxes above the road.
 		GameObject back = At(Obj("backcollider", player), 0, 0.5f, -12);
 		back.layer = IgnoreRaycast;
 		Box(back, new Vector3(30, 1, 2), true);
 		environmentloop loop = back.AddComponent<environmentloop>();
 		back.AddComponent<lpcollision>();
+		// Behind the bus at the boxes' height: hides a fuel box driven past, so that another comes.
+		GameObject cube = At(Obj("cube", player, "cube"), 0, 2.5f, -12);
+		cube.layer = IgnoreRaycast;
+		Box(cube, new Vector3(16, 1, 2), true);
 
 		GameObject speedLines = Particles("SpeedLines", null);
 		pc.BusSpeedParticle = speedLines;
@@ -56,7 +63,7 @@ public static partial class Scenes
 		cam.AddComponent<carCamera>();
 		cam.AddComponent<CameraShake>();
 		cam.AddComponent<camera_effects>();
-		GameObject rear = At(Obj("RearCamera", null, "rearViewCamera"), 0, 4, 10);
+		GameObject rear = At(Obj("RearCamera", player, "rearViewCamera"), 0, 4, 10);
 		rear.AddComponent<Camera>();
 		pc.RearCamera = rear;
 		Obj("ParticleCamera").AddComponent<ParticleCamerFallow>();
@@ -125,7 +132,9 @@ public static partial class Scenes
 		Label("yes_btn", u.saveme_obj, "Yes").gameObject.AddComponent<ButtonScaleAnim>();
 		Label("no_btn", u.saveme_obj, "No");
 		u.boardingText = Label("boardingText", canvas, "Boarding... accelerate to start").gameObject;
-		u.boardingText.AddComponent<TextFlicker>();
+		TextFlicker flicker = u.boardingText.AddComponent<TextFlicker>();
+		flicker.startColor = Color.white;
+		flicker.endColor = Color.red;
 		u.switchCamera_btn = switchBtn;
 		u.dt = distance;
 		u.sc = score;
@@ -192,22 +201,31 @@ public static partial class Scenes
 		return box;
 	}
 
-	// Eight pieces 50 long; each piece > ground > groundcollision, the trigger environmentloop counts.
+	// Six pieces 50 long, as many as environmentloop counts before it retires a stretch; each piece >
+	// ground > groundcollision, the trigger environmentloop counts, and the solid walls left and right,
+	// out of the side rays' reach.
 	static GameObject Stretch(string name, GameObject parent, Material road)
 	{
 		GameObject stretch = Obj(name, parent);
-		for (int i = 0; i < 8; i++)
+		for (int i = 0; i < 6; i++)
 		{
 			GameObject piece = At(Obj("piece" + i, stretch), 0, 0, 50 * i);
 			Mesh(piece, new Vector3(30, 0.1f, 50), road);
 			GameObject trigger = Obj("groundcollision", Obj("ground", piece), "groundcollision");
 			trigger.layer = IgnoreRaycast;
 			Box(trigger, new Vector3(30, 2, 50), true);
+			foreach (string side in new[] { "left", "right" })
+			{
+				GameObject wall = At(Obj(side, piece), side == "left" ? -14 : 14, 1.5f, 0);
+				wall.layer = IgnoreRaycast;
+				Box(wall, new Vector3(2, 3, 50), false);
+			}
 		}
 		return stretch;
 	}
 
-	// A traffic car tagged AI: body > collider two levels down, the close-call bonuscollider, a shadow.
+	// A traffic car tagged AI: body > collider two levels down, the close-call bonuscollider (shorter
+	// than the body, so that only passing beside the car reaches it), a shadow.
 	static GameObject TrafficCar()
 	{
 		GameObject car = Obj("AIcar", null, "AI");
@@ -219,7 +237,7 @@ public static partial class Scenes
 		Box(Obj("collider", body), new Vector3(2, 2, 5), false);
 		GameObject bonus = At(Obj("bonuscollider", car), 0, 1, 0);
 		bonus.layer = IgnoreRaycast;
-		Box(bonus, new Vector3(8, 2, 10), true);
+		Box(bonus, new Vector3(8, 2, 4), true);
 		bonus.AddComponent<textmesh_enable>();
 		Obj("shadow", car).AddComponent<SpriteRenderer>();
 		return car;

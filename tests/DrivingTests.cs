@@ -24,10 +24,12 @@ public class DrivingTests : GameTest
 		return Find<playercontroller>("Player");
 	}
 
-	static GameObject CarAhead(playercontroller pc)
+	// A standing traffic car dz ahead in the bus's lane.
+	static GameObject CarAhead(playercontroller pc, float dz)
 	{
 		GameObject car = UnityEngine.Object.Instantiate(trafficCar);
-		car.transform.position = pc.transform.position + new Vector3(0, 0, 7);
+		car.GetComponent<AIMovement>().enabled = false;
+		car.transform.position = pc.transform.position + new Vector3(0, 0, dz);
 		return car;
 	}
 
@@ -45,6 +47,7 @@ public class DrivingTests : GameTest
 		GameObject boarding = GameObject.Find("boardingText");
 		Host.Frames(50);
 		Assert.True(boarding.activeSelf);
+		Assert.True(boarding.GetComponent<Text>().color.a > 0);
 		Assert.Equal(0f, GameObject.Find("Player").transform.position.z);
 		Host.Axis("Vertical", 1);
 		Host.Frames(2);
@@ -111,6 +114,20 @@ public class DrivingTests : GameTest
 		Assert.True(pc.RearCamera.activeSelf);
 		Assert.Equal(-5f, pc.sideways_tltingale);
 		Assert.True(bus.position.x < x - 0.3f);
+
+		// Held against a side at speed, the walls keep the bus on the road.
+		foreach (int side in new[] { 1, -1 })
+		{
+			pc = Drive();
+			Host.Axis("Vertical", 1);
+			Host.Axis("Horizontal", side);
+			for (int i = 0; i < 600; i++)
+			{
+				Host.Frames(1);
+				Assert.InRange(pc.transform.position.x, -13f, 13f);
+			}
+			Assert.Equal(11.75f, Math.Abs(pc.transform.position.x), 1);
+		}
 	}
 
 	[Fact]
@@ -121,11 +138,19 @@ public class DrivingTests : GameTest
 		GameObject box = Find<fuelBox_generator>("fuelBox_generator").fbox[0];
 		Assert.Equal(500f, box.transform.position.z);
 		Assert.Contains(box.transform.position.x, Lanes);
+		// Steered around: the cube behind the bus takes the box away, and it comes again ahead.
+		box.transform.position = pc.transform.position + new Vector3(-4, 2.5f, -12);
+		Host.Frames(1);
+		Assert.True(box.activeSelf);
+		Assert.InRange(box.transform.position.z, 250, 575);
+		Assert.Equal(0f, ObscuredPrefs.GetFloat("TotalFuelPickup"));
 		bar.fillAmount = 0.5f;
 		OntoBus(box, pc);
 		Host.Frames(2);
 		Assert.InRange(bar.fillAmount, 0.63f, 0.641f);
 		Assert.Equal(1f, ObscuredPrefs.GetFloat("TotalFuelPickup"));
+		Assert.True(pc.energyParticle.GetComponent<ParticleSystem>().isPlaying);
+		Assert.True(pc.FuelPickParticle.GetComponent<ParticleSystem>().isPlaying);
 		Assert.True(box.activeSelf);
 		Assert.InRange(box.transform.position.z, 250, 575);
 		bar.fillAmount = 0.95f;
@@ -245,9 +270,13 @@ public class DrivingTests : GameTest
 		// Some distance driven: the game-over panel reads the best distance saved.
 		pc.speed = 30;
 		Image damage = Find<Image>("damage_bar");
-		GameObject car = CarAhead(pc);
-		Host.Frames(40);
+		GameObject car = CarAhead(pc, 12);
+		Host.Frames(60);
 		Assert.Equal(1, pc.met);
+		Assert.Equal(0, Find<text_animation>("txtmesh").i);
+		GameObject fire = pc.partical_effect.transform.GetChild(0).GetChild(1).gameObject;
+		Assert.True(pc.partical_effect.activeSelf);
+		Assert.False(fire.activeSelf);
 		Assert.Equal(1, pc.cnt);
 		Assert.InRange(damage.fillAmount, 0.74f, 0.75f);
 		Assert.Equal(0.5f, pc.glass_crack.color.a);
@@ -258,10 +287,11 @@ public class DrivingTests : GameTest
 		Assert.Equal(1f, ObscuredPrefs.GetFloat("TotalCrahCount"));
 		Assert.False(car.activeSelf);
 		Assert.False(playercontroller.isGameOver);
-		CarAhead(pc);
-		Host.Frames(80);
+		CarAhead(pc, 12);
+		Host.Frames(100);
 		Assert.Equal(2f, ObscuredPrefs.GetFloat("TotalCrahCount"));
 		Assert.Equal(2, pc.met);
+		Assert.True(fire.activeSelf);
 		Assert.InRange(damage.fillAmount, 0.24f, 0.25f);
 		Assert.Equal(0.75f, pc.glass_crack.color.a);
 		Assert.Same(pc.player_materialsTex[2], pc.bus_body.renderer.sharedMaterial.mainTexture);
@@ -276,7 +306,7 @@ public class DrivingTests : GameTest
 		playercontroller pc = Drive();
 		repair_boxgenerator repair = Find<repair_boxgenerator>("repair_boxgenerator");
 		Image damage = Find<Image>("damage_bar");
-		CarAhead(pc);
+		CarAhead(pc, 7);
 		Host.Frames(40);
 		Assert.Empty(repair.Repairbox_list);
 		// As a further hit would leave it.
@@ -304,16 +334,28 @@ public class DrivingTests : GameTest
 		UnityEngine.Random.seed = 1;
 		EnvironmentGenerate road = Find<EnvironmentGenerate>("EnvironmentGenerator");
 		GameObject start = GameObject.Find("road_start");
-		Assert.Equal(new[] { 400f }, road.CurrentPrefab.Where(s => s.activeSelf).Select(s => s.transform.position.z));
+		Assert.Equal(new[] { 300f }, road.CurrentPrefab.Where(s => s.activeSelf).Select(s => s.transform.position.z));
+		// A road piece under the bus at every frame.
+		Transform[] pieces = road.CurrentPrefab.Append(start).SelectMany(s => Enumerable.Range(0, s.transform.childCount).Select(s.transform.GetChild)).ToArray();
+		void Ride(int frames)
+		{
+			for (int i = 0; i < frames; i++)
+			{
+				Host.Frames(1);
+				Assert.Contains(pieces, p => p.gameObject.activeInHierarchy && Math.Abs(p.position.z - pc.transform.position.z) <= 25);
+			}
+		}
 		pc.speed = 150;
 		Host.Axis("Vertical", 1);
-		Host.Frames(70);
+		Ride(70);
 		Assert.True(start.activeSelf);
-		Assert.Equal(new[] { 400f, 800f }, road.CurrentPrefab.Where(s => s.activeSelf).Select(s => s.transform.position.z).OrderBy(z => z));
-		Host.Frames(150);
+		Assert.Equal(new[] { 300f, 600f }, road.CurrentPrefab.Where(s => s.activeSelf).Select(s => s.transform.position.z).OrderBy(z => z));
+		Ride(150);
 		Assert.False(start.activeSelf);
 		Assert.Contains(start, road.fineshedprefab);
 		Vector4 bend = Find<EnvironmentBender>("EnvironmentGenerator").environmentAlphaMaterials[0].GetVector("_QOffset");
 		Assert.InRange(Math.Abs(bend.x), 3.8f, 4f);
+		Ride(1200);
+		Assert.True(pc.transform.position.z > 2000);
 	}
 }

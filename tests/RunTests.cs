@@ -101,6 +101,7 @@ public class RunTests : GameTest
 		Host.Call("ui", "switchCamera_Bn", null);
 		Host.Frames(1);
 		Assert.True(pc.RearCamera.activeInHierarchy);
+		Assert.Equal(pc.transform.position.z + 10, pc.RearCamera.transform.position.z, 3);
 		Assert.Null(GameObject.Find("rearviewMirror"));
 		scale = GameObject.Find("switchCamera_btn").transform.localScale;
 		Host.Frames(5);

@@ -1,6 +1,7 @@
 // Stand-in of the Unity engine's physics: axis-aligned box colliders, trigger and collision
 // enter/exit by overlap each fixed step (sent to the collider's object and its Rigidbody's object),
-// Raycast with layer masks, and a Rigidbody that keeps velocities and turns by its torque.
+// a Rigidbody's solid collider pushed out of a solid collider without one, Raycast with layer
+// masks, and a Rigidbody that keeps velocities and turns by its torque.
 using System;
 using System.Collections.Generic;
 
@@ -78,7 +79,8 @@ namespace UnityEngine
 			return a.min.x < b.max.x && b.min.x < a.max.x && a.min.y < b.max.y && b.min.y < a.max.y && a.min.z < b.max.z && b.min.z < a.max.z;
 		}
 
-		// One fixed step: bodies turn by their angular velocity, then overlaps begin and end.
+		// One fixed step: bodies turn by their angular velocity, overlaps begin and end, and a body
+		// inside a solid collider without one is pushed back out.
 		internal static void Step()
 		{
 			foreach (GameObject go in Engine.Objects().ToArray())
@@ -97,6 +99,12 @@ namespace UnityEngine
 					if (Overlap(box[i], box[j])) now.Add(Tuple.Create(all[i], all[j]));
 				}
 			foreach (Tuple<Collider, Collider> pair in now)
+				if (!pair.Item1.isTrigger && !pair.Item2.isTrigger)
+				{
+					PushOut(pair.Item1, pair.Item2);
+					PushOut(pair.Item2, pair.Item1);
+				}
+			foreach (Tuple<Collider, Collider> pair in now)
 				if (!touching.Contains(pair)) Notify(pair, "Enter");
 			foreach (Tuple<Collider, Collider> pair in new List<Tuple<Collider, Collider>>(touching))
 				if (!now.Contains(pair) && Alive(pair.Item1) && Alive(pair.Item2)) Notify(pair, "Exit");
@@ -105,18 +113,38 @@ namespace UnityEngine
 				if (Alive(pair.Item1) && Alive(pair.Item2)) touching.Add(pair);
 		}
 
+		// A body's collider leaves a solid without a body along the axis of the shallowest overlap.
+		static void PushOut(Collider moving, Collider solid)
+		{
+			if (moving.attachedRigidbody == null || solid.attachedRigidbody != null) return;
+			Bounds a = moving.bounds, b = solid.bounds;
+			float x = Math.Min(a.max.x, b.max.x) - Math.Max(a.min.x, b.min.x);
+			float y = Math.Min(a.max.y, b.max.y) - Math.Max(a.min.y, b.min.y);
+			float z = Math.Min(a.max.z, b.max.z) - Math.Max(a.min.z, b.min.z);
+			if (x <= 0 || y <= 0 || z <= 0) return;
+			Vector3 push;
+			if (x <= y && x <= z) push = new Vector3(a.center.x < b.center.x ? -x : x, 0, 0);
+			else if (y <= z) push = new Vector3(0, a.center.y < b.center.y ? -y : y, 0);
+			else push = new Vector3(0, 0, a.center.z < b.center.z ? -z : z);
+			moving.attachedRigidbody.transform.position += push;
+		}
+
 		static bool Alive(Collider c) { return !c.destroyed && c.enabled && c.gameObject.activeInHierarchy; }
 
+		// A trigger pair tells its trigger side first; the other side is told even when the first
+		// handler has deactivated its own object.
 		static void Notify(Tuple<Collider, Collider> pair, string phase)
 		{
 			bool trigger = pair.Item1.isTrigger || pair.Item2.isTrigger;
-			Tell(pair.Item1, pair.Item2, trigger, phase);
-			Tell(pair.Item2, pair.Item1, trigger, phase);
+			Collider first = pair.Item2.isTrigger && !pair.Item1.isTrigger ? pair.Item2 : pair.Item1;
+			Collider second = first == pair.Item1 ? pair.Item2 : pair.Item1;
+			if (!Alive(first) || !Alive(second)) return;
+			Tell(first, second, trigger, phase);
+			if (Alive(second)) Tell(second, first, trigger, phase);
 		}
 
 		static void Tell(Collider self, Collider other, bool trigger, string phase)
 		{
-			if (!Alive(self) || !Alive(other)) return;
 			object arg = trigger ? (object)other : new Collision { collider = other };
 			string message = (trigger ? "OnTrigger" : "OnCollision") + phase;
 			Engine.Send(self.gameObject, message, new[] { arg });
