@@ -10,18 +10,11 @@ public class RunTests : GameTest
 	// Traffic off and the session not started: the bus stands still until the test moves it.
 	static playercontroller Car()
 	{
-		menu_input.isSessionStart = false;
+		Fresh();
 		playercontroller.saveMeNow = false;
-		playercontroller.saveMeCount = 0;
 		playercontroller.disSaveMeNowScore = 0;
-		playercontroller.fuelEmpty_bool = false;
-		ui.button = false;
-		carCamera.switchCamera = false;
 		camera_effects.crack = false;
 		textmesh_enable.timebool = false;
-		shop_script.active_bus = 0;
-		environmentloop.count = 0;
-		environmentloop.once = false;
 		Open("car");
 		trafficCar = Find<Aigenerator>("Aigenerator").carList[0];
 		GameObject.Find("Aigenerator").SetActive(false);
