@@ -52,7 +52,7 @@ public static partial class Scenes
 		// Behind the bus at the boxes' height: hides a fuel box driven past, so that another comes.
 		GameObject cube = At(Obj("cube", player, "cube"), 0, 2.5f, -12);
 		cube.layer = IgnoreRaycast;
-		Box(cube, new Vector3(16, 1, 2), true);
+		Box(cube, new Vector3(40, 1, 2), true);
 
 		GameObject speedLines = Particles("SpeedLines", null);
 		pc.BusSpeedParticle = speedLines;

@@ -138,8 +138,10 @@ public class DrivingTests : GameTest
 		GameObject box = Find<fuelBox_generator>("fuelBox_generator").fbox[0];
 		Assert.Equal(500f, box.transform.position.z);
 		Assert.Contains(box.transform.position.x, Lanes);
-		// Steered around: the cube behind the bus takes the box away, and it comes again ahead.
-		box.transform.position = pc.transform.position + new Vector3(-4, 2.5f, -12);
+		// Steered around, the bus at a wall and the box in the farthest lane: the cube behind the bus
+		// takes the box away, and it comes again ahead.
+		pc.transform.position = new Vector3(-11.75f, pc.transform.position.y, pc.transform.position.z);
+		box.transform.position = new Vector3(6, 2.5f, pc.transform.position.z - 12);
 		Host.Frames(1);
 		Assert.True(box.activeSelf);
 		Assert.InRange(box.transform.position.z, 250, 575);
