@@ -89,7 +89,7 @@ public class environmentloop : MonoBehaviour {
         else if(other.collider.gameObject.transform.parent.parent.tag=="AI")
         {
             other.collider.gameObject.transform.parent.parent.gameObject.SetActive(false);
-            lerp_sidewards.sideways = false;
+            other.collider.gameObject.transform.parent.parent.GetComponent<lerp_sidewards>().sideways = false;
             VehicleOvertook++;
             vehicles++;
             ObscuredPrefs.SetFloat("CountVehicle", vehicles);

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 public class lerp_sidewards : MonoBehaviour {
-    public static bool sideways;
+    public bool sideways;
     public float time;
     Vector3 newpos;
     int temp;
@@ -68,7 +68,7 @@ public class lerp_sidewards : MonoBehaviour {
 
 
      
-        if (time > timelmt && ray_left == false && ray_right == false)
+        if (time > timelmt && ray_left == false && ray_right == false && !sideways)
         {
 
             if (transform.position.x == NewAIGenerator.xpos[0])
@@ -110,7 +110,8 @@ public class lerp_sidewards : MonoBehaviour {
 
             if (transform.position != newpos)
             {
-                transform.position = Vector3.Lerp(transform.position, newpos, Time.deltaTime);
+                // 15 a second reaches the next lane (4 away) before lerpstop ends the change at 0.3 s.
+                transform.position = Vector3.MoveTowards(transform.position, newpos, 15f * Time.deltaTime);
             }
 
             StartCoroutine(lerpstop());

@@ -30,21 +30,21 @@ public class newplayercontroller : MonoBehaviour {
 		front_right.transform.position+=front_right.transform.forward*speed*Time.deltaTime;
 		if(Input.GetAxis("Vertical")==1)
 			{
-			speed=Mathf.Lerp(speed,maxspeed,acceleration);
+			speed=Mathf.Lerp(speed,maxspeed,acceleration*Time.deltaTime);
 			}
 		if(Input.GetAxis("Vertical")==-1)
 			{
-				speed=Mathf.Lerp(speed,0,acceleration);
+				speed=Mathf.Lerp(speed,0,acceleration*Time.deltaTime);
 			}
 		   if(Input.GetAxis("Horizontal")>0)
 			{
-				front_left.transform.Rotate (Vector3.up*turning);
-				front_right.transform.Rotate (Vector3.up*turning);
+				front_left.transform.Rotate (Vector3.up*turning*Time.deltaTime);
+				front_right.transform.Rotate (Vector3.up*turning*Time.deltaTime);
 			}
 		   if(Input.GetAxis("Horizontal")<0)
 			{
-				front_left.transform.Rotate(-Vector3.up*turning);
-				front_right.transform.Rotate(-Vector3.up*turning);
+				front_left.transform.Rotate(-Vector3.up*turning*Time.deltaTime);
+				front_right.transform.Rotate(-Vector3.up*turning*Time.deltaTime);
 			}
 	}
 }

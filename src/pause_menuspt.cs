@@ -48,6 +48,7 @@ public class pause_menuspt : MonoBehaviour {
 			}
 			menu_vis = false;
 			pause_screnBtn.SetActive(true);
+            switchCameraBtn.SetActive(true);
 			Time.timeScale = 1;		
 		
 		}
@@ -57,13 +58,15 @@ public class pause_menuspt : MonoBehaviour {
 		}
 	}
 
-	void OnApplicationFocus ()
+	void OnApplicationFocus (bool hasFocus)
 	{
-		if(!gameovr_screen.activeInHierarchy)
-		pause_vis = true;
+		if(!hasFocus && !gameovr_screen.activeInHierarchy)
+		{
+			pause_vis = true;
 
-		sm.StopAllMusic ();
-        TransImage.SetActive(true);
+			sm.StopAllMusic ();
+			TransImage.SetActive(true);
+		}
 	}
 	public void con_btn()
 	{
@@ -74,6 +77,7 @@ public class pause_menuspt : MonoBehaviour {
 		}
 		menu_vis = false;
 		pause_screnBtn.SetActive(true);
+        switchCameraBtn.SetActive(true);
 		Time.timeScale = 1;
 		sm.ButtonSund ();
 		if (menu_input.gamesounds) {
@@ -131,6 +135,7 @@ public class pause_menuspt : MonoBehaviour {
 		environmentloop.count = 0;
 		
 		sm.ButtonSund();
+		if (menu_input.gamemusic)
 		sm.Bg_audio.Play();
 		Application.LoadLevel("menu");
 

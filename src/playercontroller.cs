@@ -31,7 +31,7 @@ public class playercontroller : MonoBehaviour
     public GameObject btn_gj;
     public MeshRenderer mr;
     public float fordir, siddir;
-    private string HtmlText;
+    private string HtmlText = string.Empty;
 
     private int adsCounter = 0;
 
@@ -155,7 +155,7 @@ public class playercontroller : MonoBehaviour
         rigbody = player_activate.player.GetComponent<Rigidbody>();
         lastposition = this.transform.position;
 
-		HtmlText = GetHtmlFromUri("http://google.com");
+		System.Threading.ThreadPool.QueueUserWorkItem(delegate { HtmlText = GetHtmlFromUri("http://google.com"); });
 
         speedtime = 0;
         Cooldowntime = 0;
@@ -1011,8 +1011,10 @@ public class playercontroller : MonoBehaviour
         
        
         carCamera.switchCamera = false;
-        HtmlText = GetHtmlFromUri("http://google.com");
-        yield return new WaitForSeconds(0f);
+        WWW page = new WWW("http://google.com");
+        yield return page;
+        HtmlText = page.error == null ? page.text : string.Empty;
+        IsinternetAvilable = HtmlText.Contains("schema.org/WebPage") && UnityAdvertisement.Instance.IsReadyRewarded();
         saveMeCount += 1;
         if (saveMeCount <= 1.0f && IsinternetAvilable)
         {
@@ -1078,7 +1080,7 @@ public class playercontroller : MonoBehaviour
                         //We are limiting the array to 80 so we don't have
                         //to parse the entire html document
                         char[] cs = new char[80];
-                        reader.Read(cs, 0, cs.Length);
+                        reader.ReadBlock(cs, 0, cs.Length);
                         foreach (char ch in cs)
                         {
                             html += ch;

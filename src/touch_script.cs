@@ -95,14 +95,14 @@ public class touch_script : MonoBehaviour {
 	
 	public void InputPlayer_name()
 	{		
-		keyboard_UserName = TouchScreenKeyboard.Open(" ", TouchScreenKeyboardType.Default);
+		keyboard_UserName = TouchScreenKeyboard.Open(string.Empty, TouchScreenKeyboardType.Default);
 		keyboardInput = true;
 		numberkeyboardInput = false;
 	}
 	
 	public void PhoneNum_name()
 	{
-		keyboard_PhoneNo = TouchScreenKeyboard.Open(" ", TouchScreenKeyboardType.NamePhonePad);	
+		keyboard_PhoneNo = TouchScreenKeyboard.Open(string.Empty, TouchScreenKeyboardType.NamePhonePad);	
 		numberkeyboardInput = true;
 		keyboardInput = false;
 	}

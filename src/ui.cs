@@ -186,7 +186,7 @@ public class ui : MonoBehaviour {
             float parsed;
             string Encrypted_best_Key = TripleDESEncryptor.Encrypt("bestDistance", true);
             string HighscoreDecrypt = TripleDESEncryptor.Decrypt(ObscuredPrefs.GetString(Encrypted_best_Key), true);
-            parsed = float.Parse(HighscoreDecrypt);
+            float.TryParse(HighscoreDecrypt, out parsed);
             bestDistxt.text =  " " + parsed.ToString("F0");
 
 

@@ -144,6 +144,12 @@ public class ComponentTests : GameTest
 			Assert.True(wheel.transform.position.z > 0);
 		Assert.Same(ground, ray.currentobj);
 		Assert.Equal(new Vector3(0.22f, -7.43f, 168), label.position);
+		car.turning = 1;
+		Host.Frames(4);
+		float turned = wheels[0].transform.eulerAngles.y;
+		Time.timeScale = 0.5f;
+		Host.Frames(8);
+		Assert.Equal(2 * turned, wheels[0].transform.eulerAngles.y, 3);
 	}
 
 	[Fact]

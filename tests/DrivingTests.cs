@@ -250,12 +250,15 @@ public class DrivingTests : GameTest
 		Host.Frames(1);
 		Assert.InRange(back.GetComponent<AIMovement>().AIspeed, 14f, Math.Min(speed, 17) - 1);
 		front.transform.position = new Vector3(-6, 0, 200);
+		back.transform.position = new Vector3(2, 0, 100);
 		front.GetComponent<lerp_sidewards>().time = 100;
 		Host.Frames(10);
-		Assert.True(lerp_sidewards.sideways);
+		Assert.True(front.GetComponent<lerp_sidewards>().sideways);
 		Assert.InRange(front.transform.position.x, -5.9f, -2f);
 		Host.Frames(20);
-		Assert.False(lerp_sidewards.sideways);
+		Assert.False(front.GetComponent<lerp_sidewards>().sideways);
+		Assert.Equal(-2f, front.transform.position.x);
+		Assert.Equal(2f, back.transform.position.x);
 		back.transform.position = new Vector3(-6, 0, -12);
 		Host.Frames(1);
 		back.transform.position = new Vector3(-6, 0, -40);

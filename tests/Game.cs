@@ -77,7 +77,7 @@ public abstract class GameTest : IDisposable
 		environmentloop.once = environmentloop.parent_gameobj = false;
 		environmentloop.prt_obj = null;
 		EnvironmentGenerate.middle = EnvironmentGenerate.lst = false;
-		Aigenerator.timebool = lerp_sidewards.sideways = false;
+		Aigenerator.timebool = false;
 	}
 
 	protected static T Find<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }

@@ -1,3 +1,7 @@
+using System.Diagnostics;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
 using System.Reflection;
 using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
@@ -129,6 +133,7 @@ public class RunTests : GameTest
 		Assert.Equal(1, Time.timeScale);
 		Assert.Null(GameObject.Find("pause_menu"));
 		Assert.NotNull(GameObject.Find("pause_btn"));
+		Assert.NotNull(GameObject.Find("switchCamera_btn"));
 
 		Host.Key(KeyCode.Escape);
 		Host.Frames(1);
@@ -137,7 +142,12 @@ public class RunTests : GameTest
 		Host.Frames(1);
 		Assert.Equal(1, Time.timeScale);
 		Assert.Null(GameObject.Find("pause_menu"));
+		Assert.NotNull(GameObject.Find("switchCamera_btn"));
 
+		Host.Focus(true);
+		Host.Frames(1);
+		Assert.Equal(1, Time.timeScale);
+		Assert.Null(GameObject.Find("TransBGImage"));
 		Host.Focus(false);
 		Host.Frames(1);
 		Assert.Equal(0, Time.timeScale);
@@ -158,6 +168,11 @@ public class RunTests : GameTest
 	[Fact]
 	public void Job17_Game_over_saves_shows_best_and_high_only_when_higher_and_its_buttons()
 	{
+		Car();
+		EndRun(10);
+		Assert.NotNull(GameObject.Find("gameover"));
+		Assert.Equal(" 0", Text("best_distance"));
+
 		Car();
 		Drive(300);
 		EndRun(10);
@@ -197,6 +212,16 @@ public class RunTests : GameTest
 	[Fact]
 	public void Job18_Save_me_offered_once_online_yes_keeps_distance_no_ends()
 	{
+		// A network that never answers does not hold the ride's start.
+		TcpListener silent = new TcpListener(IPAddress.Loopback, 0);
+		silent.Start();
+		HttpClient.DefaultProxy = WebRequest.DefaultWebProxy = new WebProxy("http://" + silent.LocalEndpoint);
+		Stopwatch clock = Stopwatch.StartNew();
+		Car();
+		Assert.True(clock.Elapsed < System.TimeSpan.FromSeconds(5));
+		silent.Stop();
+
+		Offline();
 		Car();
 		Drive(200);
 		Host.Frames(100);
@@ -204,10 +229,10 @@ public class RunTests : GameTest
 		Assert.Null(GameObject.Find("saveme"));
 		Assert.NotNull(GameObject.Find("gameover"));
 
-		Online();
 		Car();
 		Drive(500);
 		Host.Frames(100);
+		Online();
 		EndRun(30);
 		Assert.NotNull(GameObject.Find("saveme"));
 		Assert.Null(GameObject.Find("gameover"));

@@ -235,17 +235,19 @@ namespace UnityEngine
 		public static bool Button(Rect position, string text, GUIStyle style) { return Clicked(text); }
 		public static bool Toggle(Rect position, bool value, string text, GUIStyle style) { return Clicked(text) ? !value : value; }
 		public static void Label(Rect position, string text, GUIStyle style) { labels.Add(text); }
-		// As on a phone, tapping the field opens the touch keyboard; what is typed there comes back.
+		// As on a phone, tapping the field opens the touch keyboard (empty, as the host has no delete
+		// key); what is typed there comes back.
 		public static string TextField(Rect position, string text, GUIStyle style)
 		{
 			if (field != null && field.done) { text = field.text; field = null; }
-			if (Clicked(text)) field = TouchScreenKeyboard.Open(text, TouchScreenKeyboardType.Default);
+			if (Clicked(text)) field = TouchScreenKeyboard.Open(string.Empty, TouchScreenKeyboardType.Default);
 			return text;
 		}
 	}
 
 	public enum TouchScreenKeyboardType { Default, NamePhonePad }
 
+	// The host's typing goes after the text that the keyboard opened with, and closes it.
 	public class TouchScreenKeyboard
 	{
 		static TouchScreenKeyboard open;
@@ -260,7 +262,7 @@ namespace UnityEngine
 		internal static void Type(string typed)
 		{
 			if (open == null) { Engine.Log("No keyboard open"); return; }
-			open.text = typed;
+			open.text += typed;
 			open.done = true;
 			open = null;
 		}
