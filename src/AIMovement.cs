@@ -172,9 +172,6 @@ public class AIMovement : MonoBehaviour
             setonce = true;
         }
 
-        float timeSinceStarted = Time.time - timestartedLerping;
-        float percentageComplete = timeSinceStarted / timeTakenDuringLerp;
-
         // This equals position + Vector3.forward*AIspeed*deltaTime. At 25 units/s and 50 fps, the
         // car moves 0.5 per frame.
         transform.position = Vector3.Lerp(transform.position, transform.position + Vector3.forward * AIspeed, Time.deltaTime);

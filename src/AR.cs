@@ -11,7 +11,7 @@ public class AR : MonoBehaviour {
 	}
 
 	void Start(){
-		var obj = Resources.UnloadUnusedAssets ();
+		Resources.UnloadUnusedAssets ();
 	}
 	
 	// Update is called once per frame

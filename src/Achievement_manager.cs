@@ -197,7 +197,7 @@ public class Achievement_manager : MonoBehaviour
             foreach (string dependency in dependencies)
             {
                 // Throws KeyNotFoundException if a dependency has not been created yet.
-                Achievment parent = (Achievments[dependency]);
+                Achievment parent = Achievments[dependency];
                 parent.Child = Title;
                 temporary.AddDependencies(parent);
             }
@@ -239,12 +239,10 @@ public class Achievement_manager : MonoBehaviour
     {
         if (Achievments.ContainsKey(title))
         {
-            GameObject a = Achievments[title].AchievmentRef;
             // Field is overwritten on every call by both overloads and carries nothing between
             // calls.
-            progressBar_image = a.transform.GetChild(4).GetComponent<Image>();
-            float a1 = CurrentDis;
-            progressBar_image.fillAmount = a1 / TotalReqDis;
+            progressBar_image = Achievments[title].AchievmentRef.transform.GetChild(4).GetComponent<Image>();
+            progressBar_image.fillAmount = CurrentDis / TotalReqDis;
         }
     }
     /// <summary>
@@ -255,8 +253,7 @@ public class Achievement_manager : MonoBehaviour
     {
         if (Achievments.ContainsKey(title))
         {
-            GameObject a = Achievments[title].AchievmentRef;
-            progressBar_image = a.transform.GetChild(4).GetComponent<Image>();
+            progressBar_image = Achievments[title].AchievmentRef.transform.GetChild(4).GetComponent<Image>();
             progressBar_image.fillAmount = (float)Current/Total;
         }
     }

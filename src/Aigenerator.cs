@@ -256,7 +256,7 @@ public class Aigenerator : MonoBehaviour {
                                     
 					            // Lane x comes from xpos, height and rotation from the prefab.
 					            tempobj = Instantiate(carList[t], new Vector3(xpos[k], carList[t].transform.position.y, pos),carList[t].transform.rotation) as GameObject;
-					            obj = (GameObject)tempobj;
+					            obj = tempobj;
 
 					            ailist.Add(obj);
 					            dislist.Add(obj);

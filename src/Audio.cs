@@ -11,7 +11,7 @@ public class Audio : MonoBehaviour {
     private bool  pause;
 	// Use this for initialization
 	void Awake () {
-		As=(AudioSource)gameObject.transform.GetComponent<AudioSource>();
+		As=gameObject.transform.GetComponent<AudioSource>();
 	}
 
 	void  Start () { 

@@ -34,9 +34,7 @@ public class ToDayScore : MonoBehaviour
 		} 
 		else 
 		{
-			string tempString = urlTodayDay.text;
-			
-			List<object> variable = MiniJSON.Json.Deserialize(tempString) as List<object>;
+			List<object> variable = MiniJSON.Json.Deserialize(urlTodayDay.text) as List<object>;
 			int Rank = 0;
 			N = null;
 
@@ -66,7 +64,7 @@ public class ToDayScore : MonoBehaviour
 					}
 
 					
-					phNo[Rank] = new string(phArray).ToString();
+					phNo[Rank] = new string(phArray);
 					
 					Rank++;
 					

@@ -18,9 +18,7 @@ public class lerp_sidewards : MonoBehaviour {
 
 	void Start ()
     {
-        float res=0;
-        res = Random.Range(20f, 30f);
-        timelmt = res;
+        timelmt = Random.Range(20f, 30f);
         aispeed = GameObject.FindGameObjectWithTag("AI").GetComponent<AIMovement>().AIspeed;
         xlegn = GameObject.FindGameObjectWithTag("AI").GetComponent<AIMovement>().xlen;
     }

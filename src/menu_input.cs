@@ -185,15 +185,13 @@ public class menu_input : MonoBehaviour
 
 				if(settingPopupShow)
 				{
-					Vector3 pos = new Vector3(SettingBarPosDown.transform.position.x,SettingBarPosDown.transform.position.y,SettingBarPosDown.transform.position.z);
-					SettingBar.transform.position = Vector3.Lerp(SettingBar.transform.position, pos,8*Time.deltaTime);
+					SettingBar.transform.position = Vector3.Lerp(SettingBar.transform.position, SettingBarPosDown.transform.position,8*Time.deltaTime);
 				}
 
 				if (settingPopupHide)
 				{
 
-					Vector3 pos = new Vector3(SettingBarPosUp.transform.position.x,SettingBarPosUp.transform.position.y,SettingBarPosUp.transform.position.z);
-					SettingBar.transform.position = Vector3.Lerp(SettingBar.transform.position, pos,8*Time.deltaTime);
+					SettingBar.transform.position = Vector3.Lerp(SettingBar.transform.position, SettingBarPosUp.transform.position,8*Time.deltaTime);
 				}
 
 	}

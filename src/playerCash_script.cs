@@ -22,8 +22,7 @@ public class playerCash_script : MonoBehaviour {
 		}
 		else 
 		{
-			string s = TripleDESEncryptor.Decrypt( ObscuredPrefs.GetString(temp), true );
-			Totalcash = int.Parse(s);	
+			Totalcash = int.Parse(TripleDESEncryptor.Decrypt( ObscuredPrefs.GetString(temp), true ));
 		}
 
 		ThisGameCash = Totalcash;

@@ -25,7 +25,7 @@ public class playercontroller : MonoBehaviour
 
     public float sideways_tltingale;
     public float[] sideways_tiltingspeed;
-    public System.Collections.Generic.List<GameObject> WheelsRotation;
+    public List<GameObject> WheelsRotation;
 
     public static GameObject evnobj, fstobj;
     public GameObject btn_gj;
@@ -201,7 +201,7 @@ public class playercontroller : MonoBehaviour
         }
         Time.timeScale = 1;
 
-        if (PlayerPrefs.HasKey(("adsCounter")))
+        if (PlayerPrefs.HasKey("adsCounter"))
         {
             adsCounter = PlayerPrefs.GetInt("adsCounter");
         }
@@ -732,7 +732,7 @@ public class playercontroller : MonoBehaviour
             float myFloat;
             if (speed > 1f)
                 {
-                    myFloat = (float)(speed / 10);
+                    myFloat = speed / 10;
                 }
 
             else
@@ -823,8 +823,8 @@ public class playercontroller : MonoBehaviour
 
                 cnt += 1;
                 CrashCount += 1;
-                CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetFloat("TotalCrahCount", CrashCount);
-                CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.Save();
+                ObscuredPrefs.SetFloat("TotalCrahCount", CrashCount);
+                ObscuredPrefs.Save();
                 SetplayerTexture();
                 Handheld.Vibrate();
              
@@ -1030,8 +1030,7 @@ public class playercontroller : MonoBehaviour
             isGameOver = true;
             co_bool = true;
             StopAllCoroutines();
-            int newAdsCounter = adsCounter + 1;
-            PlayerPrefs.SetInt("adsCounter", newAdsCounter);
+            PlayerPrefs.SetInt("adsCounter", adsCounter + 1);
             PlayerPrefs.Save();
             adsCounter = PlayerPrefs.GetInt("adsCounter");
             Invoke("ShowIAds", 0.1f);
@@ -1053,8 +1052,7 @@ public class playercontroller : MonoBehaviour
         {
             disSaveMeNowScore -= dis;
         }
-        int newAdsCounter = adsCounter + 1;
-        PlayerPrefs.SetInt("adsCounter", newAdsCounter);
+        PlayerPrefs.SetInt("adsCounter", adsCounter + 1);
         PlayerPrefs.Save();
         adsCounter = PlayerPrefs.GetInt("adsCounter");
         Invoke("ShowIAds", 0.1f);
