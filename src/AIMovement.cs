@@ -29,7 +29,7 @@ public class AIMovement : MonoBehaviour
     /// <summary>
     /// Counts rolls so that only the very first speed uses the narrower range.
     /// </summary>
-    int num;
+    int speedRolls;
     MeshRenderer ai_mesh;
     float hittm;
     public float zlen, xlen;
@@ -190,7 +190,7 @@ public class AIMovement : MonoBehaviour
 
     public void speed()
     {
-        if (num >= 1)
+        if (speedRolls >= 1)
         {
             AIspeed = Random.Range(20f, 40f);
         }
@@ -199,7 +199,7 @@ public class AIMovement : MonoBehaviour
             // Both calls are int overloads: the inner one gives 25–29, and the outer gives an
             // integer from 20 up to one less than that.
             AIspeed = Random.Range(20, Random.Range(25, 30));
-            num++;
+            speedRolls++;
         }
     }
 

@@ -185,10 +185,10 @@ public class Achievement_manager : MonoBehaviour
     {
         GameObject achievmentObj = Instantiate(AchievementPrefab) as GameObject;
 
-        Achievment temporary = new Achievment(Title, Description, cash, achievmentObj, pb);
+        Achievment newAchievment = new Achievment(Title, Description, cash, achievmentObj, pb);
         // Must come before SetAchievmentInfo, which reads Description and Cash back from the
         // dictionary by title.
-        Achievments.Add(Title, temporary);
+        Achievments.Add(Title, newAchievment);
         SetAchievmentInfo(Catagory, achievmentObj, Title, pb);
 
 
@@ -199,7 +199,7 @@ public class Achievement_manager : MonoBehaviour
                 // Throws KeyNotFoundException if a dependency has not been created yet.
                 Achievment parent = Achievments[dependency];
                 parent.Child = Title;
-                temporary.AddDependencies(parent);
+                newAchievment.AddDependencies(parent);
             }
         }
     }

@@ -7,8 +7,8 @@ using System.Text;
 
 public class DataEncryptor : MonoBehaviour
 {
-    private static string k1_1 = "IV_PLACEHOLDER16";
-    private static string k2_1 = "KEY_PLACEHOLDER_0123456789ABCDEF";
+    private static string iv = "IV_PLACEHOLDER16";
+    private static string key = "KEY_PLACEHOLDER_0123456789ABCDEF";
 
     protected static DataEncryptor instance;
 
@@ -47,8 +47,8 @@ public class DataEncryptor : MonoBehaviour
 
         Rijndael rijndael = Rijndael.Create();
         rijndael.Padding = PaddingMode.PKCS7;
-        rijndael.IV = Encoding.ASCII.GetBytes(k1_1);
-        rijndael.Key = Encoding.ASCII.GetBytes(k2_1);
+        rijndael.IV = Encoding.ASCII.GetBytes(iv);
+        rijndael.Key = Encoding.ASCII.GetBytes(key);
 
         byte[] bytes = Encoding.Unicode.GetBytes(data);
         MemoryStream mstream = new MemoryStream();
@@ -78,8 +78,8 @@ public class DataEncryptor : MonoBehaviour
 
         Rijndael rijndael = Rijndael.Create();
         rijndael.Padding = PaddingMode.PKCS7;
-        rijndael.IV = Encoding.ASCII.GetBytes(k1_1);
-        rijndael.Key = Encoding.ASCII.GetBytes(k2_1);
+        rijndael.IV = Encoding.ASCII.GetBytes(iv);
+        rijndael.Key = Encoding.ASCII.GetBytes(key);
 
         MemoryStream mstream = new MemoryStream();
         CryptoStream cstream = new CryptoStream(mstream, rijndael.CreateDecryptor(), CryptoStreamMode.Write);

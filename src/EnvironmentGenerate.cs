@@ -58,7 +58,7 @@ public class EnvironmentGenerate : MonoBehaviour
         firstgameobj =  playercontroller.fstobj;
         source = transform.GetChild(transform.childCount - 1).gameObject;
         finalgameobj = source.transform.GetChild(source.transform.childCount-1).gameObject;
-        temp = Random.Range(0, CurrentPrefab.Count);
+        nextPrefab = Random.Range(0, CurrentPrefab.Count);
         SelectRandomPrefab();
     }
     void Start()
@@ -70,12 +70,12 @@ public class EnvironmentGenerate : MonoBehaviour
     {
         if (activateprefab)
         {
-            CurrentPrefab[temp].transform.gameObject.SetActive(true);
-            CurrentPrefab[temp].transform.position = new Vector3(lastgameobject.transform.position.x, lastgameobject.transform.position.y, lastgameobject.transform.position.z + Zdis);
-            lastgameobject = CurrentPrefab[temp].transform.GetChild(CurrentPrefab[temp].transform.childCount - 1).gameObject;
+            CurrentPrefab[nextPrefab].transform.gameObject.SetActive(true);
+            CurrentPrefab[nextPrefab].transform.position = new Vector3(lastgameobject.transform.position.x, lastgameobject.transform.position.y, lastgameobject.transform.position.z + Zdis);
+            lastgameobject = CurrentPrefab[nextPrefab].transform.GetChild(CurrentPrefab[nextPrefab].transform.childCount - 1).gameObject;
             finalgameobj = lastgameobject;
-            checkgmobj = CurrentPrefab[temp];
-            totalenvironment_pieces += CurrentPrefab[temp].transform.childCount;
+            checkgmobj = CurrentPrefab[nextPrefab];
+            totalenvironment_pieces += CurrentPrefab[nextPrefab].transform.childCount;
             activateprefab = false;
         }
         if (fsttime)
@@ -98,10 +98,10 @@ public class EnvironmentGenerate : MonoBehaviour
             {
                 do
                 {
-                    temp = Random.Range(0, CurrentPrefab.Count);
+                    nextPrefab = Random.Range(0, CurrentPrefab.Count);
                 }
-                while (CurrentPrefab[temp].activeInHierarchy);
-                if (!CurrentPrefab[temp].activeInHierarchy)
+                while (CurrentPrefab[nextPrefab].activeInHierarchy);
+                if (!CurrentPrefab[nextPrefab].activeInHierarchy)
                 {
                     SelectRandomPrefab();
                     totalenvironment_pieces = 1;
@@ -132,7 +132,7 @@ public class EnvironmentGenerate : MonoBehaviour
         TotalZlen = tot_zlen;
     }
 
-    int temp;
+    int nextPrefab;
     bool activateprefab;
     void SelectRandomPrefab()
     {

@@ -12,7 +12,7 @@ public class NewAIGenerator : MonoBehaviour {
 	float timer;
 	float time_lmt;
 	float repos;
-	int temp_value;
+	int carIndex;
 	int temp_valueR;
 	public static float[] xpos;
 	public static bool AI_reposbool;
@@ -86,14 +86,14 @@ public class NewAIGenerator : MonoBehaviour {
 		{
 			do
 			{
-				temp_value = Random.Range (0, clonegameObj.Count);
+				carIndex = Random.Range (0, clonegameObj.Count);
 			}
-			while (clonegameObj [temp_value].activeInHierarchy);
+			while (clonegameObj [carIndex].activeInHierarchy);
 
-			int a = Random.Range (0, 4);
-			clonegameObj[temp_value].SetActive(true);
-			clonegameObj[temp_value].transform.position = new Vector3(xpos[a], clonegameObj[temp_value].transform.position.y, spawnpos);
-			spawnpos = clonegameObj[temp_value].transform.position.z+150;
+			int lane = Random.Range (0, 4);
+			clonegameObj[carIndex].SetActive(true);
+			clonegameObj[carIndex].transform.position = new Vector3(xpos[lane], clonegameObj[carIndex].transform.position.y, spawnpos);
+			spawnpos = clonegameObj[carIndex].transform.position.z+150;
 			Currentactive++;
 		}
 		else
@@ -124,9 +124,9 @@ public class NewAIGenerator : MonoBehaviour {
 					repos+=Random.Range(100,250);
 				}
 
-				int a = Random.Range(0,4);
+				int lane = Random.Range(0,4);
 				clonegameObj [i].SetActive (true);
-				clonegameObj [i].transform.position = new Vector3(xpos[a], clonegameObj[i].transform.position.y, repos);
+				clonegameObj [i].transform.position = new Vector3(xpos[lane], clonegameObj[i].transform.position.y, repos);
 			}
 		}
 		timer = 0;

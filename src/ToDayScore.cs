@@ -15,7 +15,7 @@ public class ToDayScore : MonoBehaviour
 	private string[] score= new string[10];
 
 	WWW urlTodayDay;
-	Dictionary<string,object> N;
+	Dictionary<string,object> entry;
 	bool Display_ = false;
 	char[] phArray;
 	// Use this for initialization
@@ -34,20 +34,20 @@ public class ToDayScore : MonoBehaviour
 		} 
 		else 
 		{
-			List<object> variable = MiniJSON.Json.Deserialize(urlTodayDay.text) as List<object>;
+			List<object> entries = MiniJSON.Json.Deserialize(urlTodayDay.text) as List<object>;
 			int Rank = 0;
-			N = null;
+			entry = null;
 
-			foreach(object str in variable)
+			foreach(object item in entries)
 			{
 				
 				if(Rank<10)
 				{
-					N = str as Dictionary<string, object>;
+					entry = item as Dictionary<string, object>;
 
-					userName[Rank] = N["username"].ToString();
-					phNo[Rank] = N["mobilenumber"].ToString();
-					score[Rank] = N["score"].ToString();
+					userName[Rank] = entry["username"].ToString();
+					phNo[Rank] = entry["mobilenumber"].ToString();
+					score[Rank] = entry["score"].ToString();
 					
 					phArray = phNo[Rank].ToCharArray();
 					

@@ -99,8 +99,8 @@ public class distance_display : MonoBehaviour {
                 playerCash_script.Totalcash += 10;
                 thisgame_cash += 10;
 
-                string new_val= TripleDESEncryptor.Encrypt("Cash",true);  
-                ObscuredPrefs.SetString(new_val, TripleDESEncryptor.Encrypt(playerCash_script.Totalcash.ToString(), true));
+                string cashKey= TripleDESEncryptor.Encrypt("Cash",true);  
+                ObscuredPrefs.SetString(cashKey, TripleDESEncryptor.Encrypt(playerCash_script.Totalcash.ToString(), true));
                 cash_dis += 0.1f;
             }
 
@@ -137,8 +137,8 @@ public class distance_display : MonoBehaviour {
             {
                 playerCash_script.Totalcash += 100;
                 thisgame_cash += 100;
-                string new_val = TripleDESEncryptor.Encrypt("Cash", true);
-                ObscuredPrefs.SetString(new_val, TripleDESEncryptor.Encrypt(playerCash_script.Totalcash.ToString(), true));
+                string cashKey = TripleDESEncryptor.Encrypt("Cash", true);
+                ObscuredPrefs.SetString(cashKey, TripleDESEncryptor.Encrypt(playerCash_script.Totalcash.ToString(), true));
                 sc_once = true;
                 scorecash += 5000;
                 StartCoroutine(setonce());

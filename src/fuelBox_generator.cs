@@ -17,11 +17,11 @@ public class fuelBox_generator : MonoBehaviour {
     float timelmt;
     bool spawn_once;
     public GameObject otherpickup;
-    int temp;
+    int lane;
    
 
     GameObject pc;
-    int lastTemp;
+    int lastLane;
 
 
     void Start()
@@ -66,23 +66,23 @@ public class fuelBox_generator : MonoBehaviour {
 
             if (current_fuelTanks == 0)
             {
-                if (lastTemp == 3 && i == 0)
+                if (lastLane == 3 && i == 0)
                 {
                     temp_Obj = Instantiate(F_Box, new Vector3(xpos[2],
                                                         F_Box.transform.position.y,
                                                         pc.transform.position.z + 500),
                                                         F_Box.transform.rotation) as GameObject;
-                    lastTemp = i;
+                    lastLane = i;
                     fbox.Add(temp_Obj);
                 }
-                else if (lastTemp == 0 && i == 3)
+                else if (lastLane == 0 && i == 3)
                 {
 
                     temp_Obj = Instantiate(F_Box, new Vector3(xpos[1],
                                                        F_Box.transform.position.y,
                                                        pc.transform.position.z + 500),
                                                        F_Box.transform.rotation) as GameObject;
-                    lastTemp = i;
+                    lastLane = i;
                     fbox.Add(temp_Obj);
                 }
                 else
@@ -91,28 +91,28 @@ public class fuelBox_generator : MonoBehaviour {
                                                            F_Box.transform.position.y,
                                                            pc.transform.position.z + 500),
                                                            F_Box.transform.rotation) as GameObject;
-                    lastTemp = i;
+                    lastLane = i;
                     fbox.Add(temp_Obj);
                 }
             }
             else
             {
-                if (lastTemp == 3 && i == 0)
+                if (lastLane == 3 && i == 0)
                 {
                     temp_Obj = Instantiate(F_Box, new Vector3(xpos[2],
                                                        F_Box.transform.position.y,
                                                        pc.transform.position.z + 500),
                                                        F_Box.transform.rotation) as GameObject;
-                    lastTemp = i;
+                    lastLane = i;
                     fbox.Add(temp_Obj);
                 }
-                else if (lastTemp == 0 && i == 3)
+                else if (lastLane == 0 && i == 3)
                 {
                     temp_Obj = Instantiate(F_Box, new Vector3(xpos[1],
                                                       F_Box.transform.position.y,
                                                       pc.transform.position.z + 500),
                                                       F_Box.transform.rotation) as GameObject;
-                    lastTemp = i;
+                    lastLane = i;
                     fbox.Add(temp_Obj);
                 }
                 else
@@ -121,7 +121,7 @@ public class fuelBox_generator : MonoBehaviour {
                                                         F_Box.transform.position.y,
                                                         pc.transform.position.z + 500),
                                                         F_Box.transform.rotation) as GameObject;
-                    lastTemp = i;
+                    lastLane = i;
                     fbox.Add(temp_Obj);
                 }
 
@@ -139,25 +139,25 @@ public class fuelBox_generator : MonoBehaviour {
     void FuelBox_Reposition()
     {
         
-        temp = Random.Range(0, 4);
+        lane = Random.Range(0, 4);
         for (int i = 0; i < fbox.Count; i++)
         {
             if (fbox[0].activeInHierarchy == false)
             {
-             if (lastTemp == 3 && temp == 0)
+             if (lastLane == 3 && lane == 0)
                 {
                     fbox[0].transform.position = new Vector3(xpos[2], fbox[0].transform.position.y, pc.transform.position.z + Random.Range(250, 575));
-                    lastTemp = temp;
+                    lastLane = lane;
                 }
-                else if(lastTemp==0 && temp==3)
+                else if(lastLane==0 && lane==3)
                 {
                     fbox[0].transform.position = new Vector3(xpos[1], fbox[0].transform.position.y, pc.transform.position.z + Random.Range(250, 575));
-                    lastTemp = temp;
+                    lastLane = lane;
                 }
                 else
                 {
-                    fbox[0].transform.position = new Vector3(xpos[temp], fbox[0].transform.position.y, pc.transform.position.z + Random.Range(250, 575));
-                    lastTemp = temp;
+                    fbox[0].transform.position = new Vector3(xpos[lane], fbox[0].transform.position.y, pc.transform.position.z + Random.Range(250, 575));
+                    lastLane = lane;
                 }
                 Zlength = pc.transform.position.z + 250;
                 mul += 15;

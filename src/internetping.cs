@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 public class internetping : MonoBehaviour {
-    WWW url_Submission;
+    WWW url_Ping;
     public static int AllowCount;
     public static bool AllowFlag = false;
     public static bool connectionStatus;
@@ -13,17 +13,17 @@ public class internetping : MonoBehaviour {
     void Awake()
     {
         Noin_text.SetActive(false);
-        url_Submission = new WWW("http://www.gamestudio.example/");
-        StartCoroutine(waitSubmission(url_Submission));
+        url_Ping = new WWW("http://www.gamestudio.example/");
+        StartCoroutine(waitPing(url_Ping));
         
     }
 
-    IEnumerator waitSubmission(WWW url_Submission)
+    IEnumerator waitPing(WWW url_Ping)
     {
-        yield return url_Submission;
+        yield return url_Ping;
 
        
-        if (url_Submission.error != null)
+        if (url_Ping.error != null)
         {
             connectionStatus = false;
             Noin_text.SetActive(true);

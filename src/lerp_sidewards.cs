@@ -5,7 +5,7 @@ public class lerp_sidewards : MonoBehaviour {
     public bool sideways;
     public float time;
     Vector3 newpos;
-    int temp;
+    int targetLane;
     bool ray_right = false;
     bool ray_left = false;
     bool cal_newpos = false;
@@ -71,28 +71,28 @@ public class lerp_sidewards : MonoBehaviour {
 
             if (transform.position.x == NewAIGenerator.xpos[0])
             {
-                temp = 1;
+                targetLane = 1;
 
             }
             else if (transform.position.x == NewAIGenerator.xpos[1])
             {
                 do
                 {
-                    temp = Random.Range(0, 3);
+                    targetLane = Random.Range(0, 3);
 
-                } while (temp == 1);
+                } while (targetLane == 1);
             }
             else if (transform.position.x == NewAIGenerator.xpos[2])
             {
                 do
                 {
-                    temp = Random.Range(1, 4);
+                    targetLane = Random.Range(1, 4);
 
-                } while (temp == 2);
+                } while (targetLane == 2);
             }
             else if (transform.position.x == NewAIGenerator.xpos[3])
             {
-                temp = 2;
+                targetLane = 2;
             }
 
             sideways = true;
@@ -104,7 +104,7 @@ public class lerp_sidewards : MonoBehaviour {
 
             tempspeed = aispeed;
 
-            newpos = new Vector3(NewAIGenerator.xpos[temp], transform.localPosition.y, transform.localPosition.z);
+            newpos = new Vector3(NewAIGenerator.xpos[targetLane], transform.localPosition.y, transform.localPosition.z);
 
             if (transform.position != newpos)
             {

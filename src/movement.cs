@@ -4,8 +4,8 @@ using CodeStage.AntiCheat.ObscuredTypes;
 public class movement : MonoBehaviour {
 
 	private float x;
-	private float c;
-	private float B=-20f;
+	private float prevBusX;
+	private float nextBusX=-20f;
 	private bool btn_down;
 	private bool btn_downleft;
 	private bool rightactive;
@@ -21,7 +21,7 @@ public class movement : MonoBehaviour {
 	public GameObject select_btn;
 	public GameObject nocash_txt;
 	public System.Collections.Generic.List<int> Bought;
-	private int p;
+	private int boughtCount;
 	private float time;
 
 	private Soundmanager sm;
@@ -30,7 +30,7 @@ public class movement : MonoBehaviour {
 	void Awake()
 	{
 
-		p = ObscuredPrefs.GetInt("P");
+		boughtCount = ObscuredPrefs.GetInt("P");
 		nocash_txt.SetActive(false);
 		sm = GameObject.FindGameObjectWithTag ("soundManager").GetComponent<Soundmanager> ();
 
@@ -40,7 +40,7 @@ public class movement : MonoBehaviour {
 		x=this.transform.position.x;
 		totalchilds = this.transform.childCount;
 
-		for (int i = 1; i <= p; i++) 
+		for (int i = 1; i <= boughtCount; i++) 
 		{
 			Bought.Add (ObscuredPrefs.GetInt ("Player_Buses" + i));
 		}
@@ -116,7 +116,7 @@ public class movement : MonoBehaviour {
 		}
 		if(btn_down == true && rightactive==false)
 		{
-			if(x >= B)
+			if(x >= nextBusX)
 			{
 				
 				leftactive = true;
@@ -132,22 +132,22 @@ public class movement : MonoBehaviour {
 				
 					if(i>2)
 					{
-					c-=20f;
+					prevBusX-=20f;
 				}
 		   }
 			}
 		}
 		
 
-		if (x<=B && btn_down == false && i < totalchilds)
+		if (x<=nextBusX && btn_down == false && i < totalchilds)
 		{
-			B-=20f;
+			nextBusX-=20f;
 			
 			
 		}
 		if(btn_downleft == true && leftactive==false)
 		{
-			if(x < c)
+			if(x < prevBusX)
 			{
 			rightactive = true;
 			x+=Time.deltaTime*30f;
@@ -163,15 +163,15 @@ public class movement : MonoBehaviour {
 					
 					if (i<totalchilds-1)
 					{
-				B+=20f;
+				nextBusX+=20f;
 					}	
 				}
 				
 			}
 		}
-		if (x >= c && btn_downleft == false && i>1)
+		if (x >= prevBusX && btn_downleft == false && i>1)
 		{
-			c+=20f;
+			prevBusX+=20f;
 		}
 		
 		
@@ -208,11 +208,11 @@ public class movement : MonoBehaviour {
 			     Buy_btn.gameObject.SetActive (false);
 			     bought_car = true;
 			     Bought.Add (i);
-			     p++;
-			     ObscuredPrefs.SetInt ("P", p);
-			     ObscuredPrefs.SetInt ("Player_Buses" + p, i);
-			     string t = TripleDESEncryptor.Encrypt ("Cash", true);
-			     ObscuredPrefs.SetString (t, TripleDESEncryptor.Encrypt (playerCash_script.Totalcash.ToString (), true));
+			     boughtCount++;
+			     ObscuredPrefs.SetInt ("P", boughtCount);
+			     ObscuredPrefs.SetInt ("Player_Buses" + boughtCount, i);
+			     string cashKey = TripleDESEncryptor.Encrypt ("Cash", true);
+			     ObscuredPrefs.SetString (cashKey, TripleDESEncryptor.Encrypt (playerCash_script.Totalcash.ToString (), true));
 		      } 
 		   else 
 		      {

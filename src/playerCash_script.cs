@@ -14,15 +14,15 @@ public class playerCash_script : MonoBehaviour {
 	}
 	void Start () 
 	{
-		string temp = TripleDESEncryptor.Encrypt ("Cash", true);
+		string cashKey = TripleDESEncryptor.Encrypt ("Cash", true);
 				
-		if (ObscuredPrefs.GetString (temp) == null || ObscuredPrefs.GetString (temp) == string.Empty)
+		if (ObscuredPrefs.GetString (cashKey) == null || ObscuredPrefs.GetString (cashKey) == string.Empty)
 		{
 			Totalcash = 100;
 		}
 		else 
 		{
-			Totalcash = int.Parse(TripleDESEncryptor.Decrypt( ObscuredPrefs.GetString(temp), true ));
+			Totalcash = int.Parse(TripleDESEncryptor.Decrypt( ObscuredPrefs.GetString(cashKey), true ));
 		}
 
 		ThisGameCash = Totalcash;

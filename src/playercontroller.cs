@@ -729,24 +729,24 @@ public class playercontroller : MonoBehaviour
         else
         {
             NoAccelAnimaiion = true;
-            float myFloat;
+            float turnAngle;
             if (speed > 1f)
                 {
-                    myFloat = speed / 10;
+                    turnAngle = speed / 10;
                 }
 
             else
                 {
-                    myFloat = 0;
+                    turnAngle = 0;
                 }
         
             if (X.x > 0.1f)
             {
-                this.gameObject.transform.rotation = Quaternion.Slerp(this.gameObject.transform.rotation, Quaternion.Euler(0, X.x * myFloat, 0), Time.fixedDeltaTime * 10.0f);
+                this.gameObject.transform.rotation = Quaternion.Slerp(this.gameObject.transform.rotation, Quaternion.Euler(0, X.x * turnAngle, 0), Time.fixedDeltaTime * 10.0f);
             }
             else if (X.x < -0.1f)
             {
-                this.gameObject.transform.rotation = Quaternion.Slerp(this.gameObject.transform.rotation, Quaternion.Euler(0, X.x * myFloat, 0), Time.fixedDeltaTime * 10.0f);
+                this.gameObject.transform.rotation = Quaternion.Slerp(this.gameObject.transform.rotation, Quaternion.Euler(0, X.x * turnAngle, 0), Time.fixedDeltaTime * 10.0f);
             }
             else
             {

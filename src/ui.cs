@@ -38,7 +38,7 @@ public class ui : MonoBehaviour {
     public Text bestDistxt;
     public distance_display dt;
     public distance_display sc;
-    float temp;
+    float runScore;
     float gameHighScore;
     float highscore_scale;
     float btnalpha;
@@ -185,8 +185,8 @@ public class ui : MonoBehaviour {
 
             float parsed;
             string Encrypted_best_Key = TripleDESEncryptor.Encrypt("bestDistance", true);
-            string HighscoreDecrypt = TripleDESEncryptor.Decrypt(ObscuredPrefs.GetString(Encrypted_best_Key), true);
-            float.TryParse(HighscoreDecrypt, out parsed);
+            string bestDistanceDecrypt = TripleDESEncryptor.Decrypt(ObscuredPrefs.GetString(Encrypted_best_Key), true);
+            float.TryParse(bestDistanceDecrypt, out parsed);
             bestDistxt.text =  " " + parsed.ToString("F0");
 
 
@@ -194,12 +194,12 @@ public class ui : MonoBehaviour {
             if (sc.score)
             {
                 Big_scoretxt.text = sc.distance_img.text;
-                float.TryParse(Big_scoretxt.text, out temp);
-                if (temp > gameHighScore)
+                float.TryParse(Big_scoretxt.text, out runScore);
+                if (runScore > gameHighScore)
                 {
-                    score_txt.text = temp.ToString();
+                    score_txt.text = runScore.ToString();
                     string Encrypted_Key = TripleDESEncryptor.Encrypt("HighScore", true);
-                    ObscuredPrefs.SetString(Encrypted_Key, TripleDESEncryptor.Encrypt(temp.ToString(), true));
+                    ObscuredPrefs.SetString(Encrypted_Key, TripleDESEncryptor.Encrypt(runScore.ToString(), true));
                     Highscore_img.SetActive(true);
                 }
                 else {
