@@ -12,7 +12,7 @@ public class AchievementTests : GameTest
 	static string Row(Transform row, int child) { return row.GetChild(child).GetComponent<Text>().text; }
 
 	[Fact]
-	public void Job22_Achievements_list_progress_popup_with_sound_and_claim()
+	public void Achievements_list_progress_popup_with_sound_and_claim()
 	{
 		ObscuredPrefs.SetFloat("TotalCrahCount", 5);
 		ObscuredPrefs.SetFloat("TotalDis", 25000);
@@ -36,7 +36,7 @@ public class AchievementTests : GameTest
 	}
 
 	[Fact]
-	public void Job22_Award_once_aggregate_waits_for_all_and_unknown_title_throws()
+	public void Award_once_aggregate_waits_for_all_and_unknown_title_throws()
 	{
 		Open("Achievments");
 		foreach (string title in Achievement_manager.Instance.Achievments.Keys.Except(new[] { "Distance", "Crash", "All Achievments" }))
@@ -61,7 +61,7 @@ public class AchievementTests : GameTest
 	}
 
 	[Fact]
-	public void Job22_Counter_altered_outside_ObscuredPrefs_flags_cheater()
+	public void Counter_altered_outside_ObscuredPrefs_flags_cheater()
 	{
 		ObscuredPrefs.SetFloat("TotalDis", 5);
 		Dictionary<string, string> saved = JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(System.Environment.GetEnvironmentVariable("UNITY_PLAYERPREFS")));

@@ -13,7 +13,7 @@ public class ComponentTests : GameTest
 	}
 
 	[Fact]
-	public void Job23_AdTestScreen_loads_caches_shows_pauses_and_quits()
+	public void AdTestScreen_loads_caches_shows_pauses_and_quits()
 	{
 		AndroidVMAXUnitySampleApp.BILLBOARD_ZONE = "board1";
 		AndroidVMAXUnitySampleApp.BANNER_ZONE = "banner1";
@@ -45,7 +45,7 @@ public class ComponentTests : GameTest
 	}
 
 	[Fact]
-	public void Job25_Encryptors_round_trip_and_saved_cash_reads_back()
+	public void Encryptors_round_trip_and_saved_cash_reads_back()
 	{
 		Assert.Equal(DataEncryptor.Encrypt("cash 42"), DataEncryptor.Encrypt("cash 42"));
 		Assert.Equal("cash 42", DataEncryptor.Decrypt(DataEncryptor.Encrypt("cash 42")));
@@ -62,7 +62,7 @@ public class ComponentTests : GameTest
 	}
 
 	[Fact]
-	public void Job26_TextFlicker_ButtonScaleAnim_CameraButtonHighlight_CameraShake_Countdown()
+	public void TextFlicker_ButtonScaleAnim_CameraButtonHighlight_CameraShake_Countdown()
 	{
 		Text text = Add<Text>("flicker");
 		TextFlicker flicker = text.gameObject.AddComponent<TextFlicker>();
@@ -93,7 +93,7 @@ public class ComponentTests : GameTest
 	}
 
 	[Fact]
-	public void Job27_DragTransform_follows_the_mouse_while_held()
+	public void DragTransform_follows_the_mouse_while_held()
 	{
 		Screen.width = 1280;
 		Screen.height = 720;
@@ -114,7 +114,7 @@ public class ComponentTests : GameTest
 	}
 
 	[Fact]
-	public void Job27_AddingRotation_newplayercontroller_RayCaster_txt_script()
+	public void AddingRotation_newplayercontroller_RayCaster_txt_script()
 	{
 		Rigidbody body = Add<Rigidbody>("body");
 		body.gameObject.AddComponent<AddingRotation>();
@@ -153,7 +153,7 @@ public class ComponentTests : GameTest
 	}
 
 	[Fact]
-	public void Job28_Menu_camera_aspect_letterbox_and_pillarbox()
+	public void Menu_camera_aspect_letterbox_and_pillarbox()
 	{
 		Screen.width = 1024;
 		Screen.height = 768;

@@ -36,7 +36,7 @@ public class DrivingTests : GameTest
 	static void OntoBus(GameObject box, playercontroller pc) { box.transform.position = pc.transform.position + new Vector3(0, 2.5f, 3); }
 
 	[Fact]
-	public void Job06_ChosenBus_is_the_player_boarding_until_first_acceleration_and_rides_counted()
+	public void ChosenBus_is_the_player_boarding_until_first_acceleration_and_rides_counted()
 	{
 		Fresh();
 		shop_script.active_bus = 2;
@@ -63,7 +63,7 @@ public class DrivingTests : GameTest
 	}
 
 	[Fact]
-	public void Job07_Speed_buttons_and_axis_accelerate_and_brake_back_to_default_with_topspeed_banner()
+	public void Speed_buttons_and_axis_accelerate_and_brake_back_to_default_with_topspeed_banner()
 	{
 		playercontroller pc = Drive();
 		GameObject banner = pc.topspeed_mesh;
@@ -88,7 +88,7 @@ public class DrivingTests : GameTest
 	}
 
 	[Fact]
-	public void Job08_Steering_axis_moves_and_turns_the_bus_and_wheel_and_tilt_steers_with_rear_camera()
+	public void Steering_axis_moves_and_turns_the_bus_and_wheel_and_tilt_steers_with_rear_camera()
 	{
 		playercontroller pc = Drive();
 		Transform bus = pc.transform, wheel = GameObject.Find("steeringWheel").transform;
@@ -131,7 +131,7 @@ public class DrivingTests : GameTest
 	}
 
 	[Fact]
-	public void Job09_Fuel_box_ahead_picked_up_adds_fuel_saves_the_count_and_comes_again()
+	public void Fuel_box_ahead_picked_up_adds_fuel_saves_the_count_and_comes_again()
 	{
 		playercontroller pc = Drive();
 		Image bar = Find<Image>("fuel_bar");
@@ -166,7 +166,7 @@ public class DrivingTests : GameTest
 	}
 
 	[Fact]
-	public void Job09_Fuel_use_follows_the_speed_band()
+	public void Fuel_use_follows_the_speed_band()
 	{
 		playercontroller pc = Drive();
 		foreach ((float speed, float use) in new[] { (40f, 0.1f), (80f, 0.18f), (130f, 0.23f) })
@@ -189,7 +189,7 @@ public class DrivingTests : GameTest
 	}
 
 	[Fact]
-	public void Job09_Fuel_low_text_blinks_and_empty_fuel_ends_the_run()
+	public void Fuel_low_text_blinks_and_empty_fuel_ends_the_run()
 	{
 		playercontroller pc = Drive();
 		// Some distance driven: the game-over panel reads the best distance saved.
@@ -212,7 +212,7 @@ public class DrivingTests : GameTest
 	}
 
 	[Fact]
-	public void Job10_Traffic_spawned_ahead_in_four_lanes_moves_and_is_recycled()
+	public void Traffic_spawned_ahead_in_four_lanes_moves_and_is_recycled()
 	{
 		Drive(traffic: true);
 		Host.Frames(60);
@@ -232,7 +232,7 @@ public class DrivingTests : GameTest
 	}
 
 	[Fact]
-	public void Job10_Traffic_slows_behind_another_changes_lane_and_counts_overtakes()
+	public void Traffic_slows_behind_another_changes_lane_and_counts_overtakes()
 	{
 		// Two cars of the standing traffic, placed by hand.
 		Drive(traffic: true);
@@ -269,7 +269,7 @@ public class DrivingTests : GameTest
 	}
 
 	[Fact]
-	public void Job11_Crash_front_hit_damages_the_bus_and_the_second_ends_the_run()
+	public void Crash_front_hit_damages_the_bus_and_the_second_ends_the_run()
 	{
 		playercontroller pc = Drive();
 		// Some distance driven: the game-over panel reads the best distance saved.
@@ -306,7 +306,7 @@ public class DrivingTests : GameTest
 	}
 
 	[Fact]
-	public void Job12_Repair_box_comes_at_half_damage_and_undoes_a_crash()
+	public void Repair_box_comes_at_half_damage_and_undoes_a_crash()
 	{
 		playercontroller pc = Drive();
 		repair_boxgenerator repair = Find<repair_boxgenerator>("repair_boxgenerator");
@@ -332,7 +332,7 @@ public class DrivingTests : GameTest
 	}
 
 	[Fact]
-	public void Job13_Road_stretches_recycled_ahead_and_the_road_bends()
+	public void Road_stretches_recycled_ahead_and_the_road_bends()
 	{
 		playercontroller pc = Drive();
 		// A seed whose first pick bends the road.

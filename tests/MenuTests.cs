@@ -6,7 +6,7 @@ using Xunit;
 public class MenuTests : GameTest
 {
 	[Fact]
-	public void Job02_MenuButtons_open_their_screens_links_share_and_exit()
+	public void MenuButtons_open_their_screens_links_share_and_exit()
 	{
 		Open("menu");
 		foreach (var (from, obj, button, to) in new[] { ("menu", "menu_input", "start_btn", "car"), ("menu", "menu_input", "About_btn", "about"), ("menu", "menu_input", "help_btn", "help"), ("menu", "menu_input", "Achievments", "Achievments"), ("menu", "menu_input", "submit_btn", "leaderBoard"), ("menu", "menu_input", "IAP_btn", "shop"), ("about", "MenuUI", "About_btn", "menu"), ("help", "MenuUI", "help_back", "menu") })
@@ -28,7 +28,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void Job02_Escape_goes_back_to_the_menu_from_each_screen()
+	public void Escape_goes_back_to_the_menu_from_each_screen()
 	{
 		Open("menu");
 		foreach (string scene in new[] { "about", "help", "Achievments", "submit_screen", "leaderBoard", "shop" })
@@ -41,7 +41,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void Rule_Escape_on_the_menu_quits_only_on_the_second_press()
+	public void Escape_on_the_menu_quits_only_on_the_second_press()
 	{
 		Open("menu");
 		Host.Key(KeyCode.Escape);
@@ -54,7 +54,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void Job03_Settings_toggles_save_and_gate_the_music_and_the_bar_slides_down_and_up()
+	public void Settings_toggles_save_and_gate_the_music_and_the_bar_slides_down_and_up()
 	{
 		Open("menu");
 		Soundmanager sm = Soundmanager.instance;
@@ -77,7 +77,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void Rule_music_and_sound_off_are_read_back_at_a_new_launch()
+	public void Music_and_sound_off_are_read_back_at_a_new_launch()
 	{
 		ObscuredPrefs.SetInt("Music", 2);
 		ObscuredPrefs.SetInt("Sound", 2);
@@ -92,7 +92,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void Job04_Sound_music_per_scene_ambient_and_engine_in_car_scenes_effects_only_with_sounds_on()
+	public void Sound_music_per_scene_ambient_and_engine_in_car_scenes_effects_only_with_sounds_on()
 	{
 		Open("car");
 		Soundmanager sm = Soundmanager.instance;
@@ -116,7 +116,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void Job04_Audio_plays_a_random_track_and_the_next_when_one_ends()
+	public void Audio_plays_a_random_track_and_the_next_when_one_ends()
 	{
 		Open("game_screen");
 		// keeps the title screen up: its timer would move on to the menu

@@ -59,7 +59,7 @@ public class RunTests : GameTest
 	}
 
 	[Fact]
-	public void Job14_Distance_and_score_km_banner_cash_and_close_call_bonus()
+	public void Distance_and_score_km_banner_cash_and_close_call_bonus()
 	{
 		Car();
 		Drive(2450);
@@ -83,7 +83,7 @@ public class RunTests : GameTest
 	}
 
 	[Fact]
-	public void Job15_Cameras_follow_rear_camera_shake_particles_and_horn()
+	public void Cameras_follow_rear_camera_shake_particles_and_horn()
 	{
 		playercontroller pc = Car();
 		Transform cam = Camera.main.transform;
@@ -121,7 +121,7 @@ public class RunTests : GameTest
 	}
 
 	[Fact]
-	public void Job16_Pause_button_escape_and_focus_loss_pause_continue_retry_menu()
+	public void Pause_button_escape_and_focus_loss_pause_continue_retry_menu()
 	{
 		playercontroller pc = Car();
 		Host.Call("pause", "pause_btn", null);
@@ -166,7 +166,7 @@ public class RunTests : GameTest
 	}
 
 	[Fact]
-	public void Job17_Game_over_saves_shows_best_and_high_only_when_higher_and_its_buttons()
+	public void Game_over_saves_shows_best_and_high_only_when_higher_and_its_buttons()
 	{
 		Car();
 		EndRun(10);
@@ -210,7 +210,7 @@ public class RunTests : GameTest
 	}
 
 	[Fact]
-	public void Job18_Save_me_offered_once_online_yes_keeps_distance_no_ends()
+	public void Save_me_offered_once_online_yes_keeps_distance_no_ends()
 	{
 		// A network that never answers does not hold the ride's start.
 		TcpListener silent = new TcpListener(IPAddress.Loopback, 0);
@@ -261,7 +261,7 @@ public class RunTests : GameTest
 	}
 
 	[Fact]
-	public void Job19_Cheating_altered_obscured_cash_quits()
+	public void Cheating_altered_obscured_cash_quits()
 	{
 		Car();
 		Host.Frames(5);

@@ -6,7 +6,7 @@ using Xunit;
 public class ScoreTests : GameTest
 {
 	[Fact]
-	public void Job20_SubmitScore_cuts_name_and_phone_refuses_short_sends_and_goes_to_leaderboard()
+	public void SubmitScore_cuts_name_and_phone_refuses_short_sends_and_goes_to_leaderboard()
 	{
 		distance_display.gameover_score = TripleDESEncryptor.Encrypt("1234", true);
 		Online();
@@ -37,7 +37,7 @@ public class ScoreTests : GameTest
 	}
 
 	[Fact]
-	public async System.Threading.Tasks.Task Job21_Leaderboard_shows_todays_top_ten_best_first_with_masked_phones()
+	public async System.Threading.Tasks.Task Leaderboard_shows_todays_top_ten_best_first_with_masked_phones()
 	{
 		Online();
 		using (HttpClient web = new HttpClient())
@@ -56,7 +56,7 @@ public class ScoreTests : GameTest
 	}
 
 	[Fact]
-	public void Job21_Leaderboard_offline_logs_no_internet_and_goes_back()
+	public void Leaderboard_offline_logs_no_internet_and_goes_back()
 	{
 		Open("leaderBoard");
 		Host.Frames(1);
@@ -67,7 +67,7 @@ public class ScoreTests : GameTest
 	}
 
 	[Fact]
-	public void Job24_RootCheck_InternetCheck_and_ClearData()
+	public void RootCheck_InternetCheck_and_ClearData()
 	{
 		distance_display.gameover_score = TripleDESEncryptor.Encrypt("0", true);
 		Open("company_logo");

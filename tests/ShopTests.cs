@@ -5,7 +5,7 @@ using Xunit;
 public class ShopTests : GameTest
 {
 	[Fact]
-	public void Job05_Shop_browse_buy_with_cash_and_select_a_bus()
+	public void Shop_browse_buy_with_cash_and_select_a_bus()
 	{
 		shop_script.active_bus = 0;
 		Open("shop");
@@ -34,7 +34,7 @@ public class ShopTests : GameTest
 	}
 
 	[Fact]
-	public void Rule_shop_prices_by_index_and_no_cash_text_for_one_and_a_half_seconds()
+	public void Shop_prices_by_index_and_no_cash_text_for_one_and_a_half_seconds()
 	{
 		Open("shop");
 		movement shop = Find<movement>("movement");
